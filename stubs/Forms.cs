@@ -1,0 +1,368 @@
+// Stand-in for the SolidFramework forms library: its message box and save dialog, the thumbnails
+// view and the PDF viewer with their page model. PDFsharp imports and writes the pages; a PDF
+// page's thumbnail, which would need a renderer, is a blank page.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PdfSharp.Drawing;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using SolidFramework.Model.Pdf.Pages;
+
+namespace SolidFramework.Model.Pdf.Pages
+{
+    public interface IPageHolder
+    {
+        int ViewRotate { get; set; }
+
+        void GenerateThumbnail();
+    }
+}
+
+namespace SolidFramework.Forms
+{
+    public static class SolidMessageBox
+    {
+        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(owner, text, caption, buttons, icon);
+        }
+    }
+
+    public class SolidSaveFileDialog
+    {
+        private readonly IWin32Window owner;
+        private readonly SaveFileDialog dialog = new SaveFileDialog();
+
+        public SolidSaveFileDialog(IWin32Window owner)
+        {
+            this.owner = owner;
+        }
+
+        public bool AddExtension { get { return dialog.AddExtension; } set { dialog.AddExtension = value; } }
+        public string Filter { get { return dialog.Filter; } set { dialog.Filter = value; } }
+        public bool OverwritePrompt { get { return dialog.OverwritePrompt; } set { dialog.OverwritePrompt = value; } }
+        public string InitialDirectory { get { return dialog.InitialDirectory; } set { dialog.InitialDirectory = value; } }
+        public string FileName { get { return dialog.FileName; } set { dialog.FileName = value; } }
+
+        /// <summary>The selected filter, counted from 0.</summary>
+        public int FilterIndex { get { return dialog.FilterIndex - 1; } set { dialog.FilterIndex = value + 1; } }
+
+        public DialogResult ShowDialog()
+        {
+            return dialog.ShowDialog(owner);
+        }
+    }
+
+    public enum ModelChangedEvent { EnableDraw, DisableDraw, Thumbnail }
+
+    public class ModelChangedEventArgs : EventArgs
+    {
+        public ModelChangedEventArgs(ModelChangedEvent e)
+        {
+            Event = e;
+        }
+
+        public ModelChangedEvent Event { get; }
+    }
+
+    public class ClipboardEventArgs : EventArgs
+    {
+        public ClipboardEventArgs(int count)
+        {
+            Count = count;
+        }
+
+        public int Count { get; }
+    }
+
+    /// <summary>One page: a page of a PDF, or an image placed on a page of its own size.</summary>
+    public class PageHolder : IPageHolder
+    {
+        internal PageHolder(PagesModel model, byte[] source, int pdfPage, double width, double height)
+        {
+            Model = model;
+            Source = source;
+            PdfPage = pdfPage;
+            Width = width;
+            Height = height;
+            GenerateThumbnail();
+        }
+
+        internal PagesModel Model { get; }
+        internal byte[] Source { get; }
+        /// <summary>The page's index in the PDF of Source, or -1 when Source is an image.</summary>
+        internal int PdfPage { get; }
+        internal double Width { get; }
+        internal double Height { get; }
+        internal Bitmap Thumbnail { get; private set; }
+
+        public int ViewRotate { get; set; }
+
+        /// <summary>Draws the thumbnail anew, turned by ViewRotate.</summary>
+        public void GenerateThumbnail()
+        {
+            var scale = 256 / Math.Max(Width, Height);
+            var thumbnail = new Bitmap((int)(Width * scale), (int)(Height * scale));
+            using (var graphics = Graphics.FromImage(thumbnail))
+            {
+                graphics.Clear(Color.White);
+                if (PdfPage < 0)
+                {
+                    using (var image = Image.FromStream(new MemoryStream(Source)))
+                    {
+                        graphics.DrawImage(image, 0, 0, thumbnail.Width, thumbnail.Height);
+                    }
+                }
+                graphics.DrawRectangle(Pens.Gray, 0, 0, thumbnail.Width - 1, thumbnail.Height - 1);
+            }
+            thumbnail.RotateFlip(ViewRotate == 90 ? RotateFlipType.Rotate90FlipNone : ViewRotate == 180 ? RotateFlipType.Rotate180FlipNone : ViewRotate == 270 ? RotateFlipType.Rotate270FlipNone : RotateFlipType.RotateNoneFlipNone);
+            Thumbnail = thumbnail;
+            Model.Raise(ModelChangedEvent.Thumbnail);
+        }
+
+        internal PageHolder Clone(PagesModel model)
+        {
+            return new PageHolder(model, Source, PdfPage, Width, Height) { ViewRotate = ViewRotate };
+        }
+    }
+
+    public class PagesModel
+    {
+        private readonly ThumbnailsView view;
+
+        internal PagesModel(ThumbnailsView view)
+        {
+            this.view = view;
+        }
+
+        public event EventHandler<ModelChangedEventArgs> Changed;
+
+        internal List<PageHolder> Pages { get; } = new List<PageHolder>();
+        public int Count => Pages.Count;
+        public bool Working { get; private set; }
+        public string PopupTitle { get; set; } = "Untitled";
+
+        /// <summary>The selected page indices, in ascending order.</summary>
+        public List<int> Selection => view.SelectedIndices.Cast<int>().OrderBy(index => index).ToList();
+
+        public IPageHolder GetPageHolder(int index) => Pages[index];
+
+        internal void Raise(ModelChangedEvent e)
+        {
+            Changed?.Invoke(this, new ModelChangedEventArgs(e));
+        }
+
+        /// <summary>Runs a piece of work between EnableDraw and DisableDraw.</summary>
+        internal void Work(Action work)
+        {
+            Working = true;
+            Raise(ModelChangedEvent.EnableDraw);
+            try
+            {
+                work();
+            }
+            finally
+            {
+                Working = false;
+                Raise(ModelChangedEvent.DisableDraw);
+            }
+        }
+
+        /// <summary>Inserts the pages of a PDF, or an image as one page, at index.</summary>
+        public void InsertFile(int index, string path)
+        {
+            var source = File.ReadAllBytes(path);
+            Work(() =>
+            {
+                if (Path.GetExtension(path).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
+                {
+                    using (var pdf = PdfReader.Open(new MemoryStream(source), PdfDocumentOpenMode.Import))
+                    {
+                        Pages.InsertRange(index, pdf.Pages.Cast<PdfPage>().Select((page, number) =>
+                            page.Rotate % 180 == 0
+                                ? new PageHolder(this, source, number, page.Width.Point, page.Height.Point)
+                                : new PageHolder(this, source, number, page.Height.Point, page.Width.Point)));
+                    }
+                }
+                else
+                {
+                    using (var image = Image.FromStream(new MemoryStream(source)))
+                    using (var png = new MemoryStream())
+                    {
+                        image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                        Pages.Insert(index, new PageHolder(this, png.ToArray(), -1, image.Width * 72 / image.HorizontalResolution, image.Height * 72 / image.VerticalResolution));
+                    }
+                }
+            });
+        }
+
+        internal void InsertPages(int index, IEnumerable<PageHolder> pages)
+        {
+            Work(() => Pages.InsertRange(index, pages.Select(page => page.Clone(this))));
+        }
+
+        internal void RemovePages(IEnumerable<int> indices)
+        {
+            Work(() => indices.OrderByDescending(index => index).ToList().ForEach(Pages.RemoveAt));
+        }
+
+        internal void Rotate(IEnumerable<int> indices, int degrees)
+        {
+            Work(() =>
+            {
+                foreach (var page in indices.Select(index => Pages[index]))
+                {
+                    page.ViewRotate = (page.ViewRotate + degrees) % 360;
+                    page.GenerateThumbnail();
+                }
+            });
+        }
+
+        public void Clear()
+        {
+            Work(Pages.Clear);
+        }
+
+        /// <summary>Writes the pages, in order and with their rotation, as one PDF.</summary>
+        public void Save(string path, bool setTitle = false)
+        {
+            var sources = new Dictionary<byte[], PdfDocument>();
+            using (var output = new PdfDocument())
+            {
+                foreach (var holder in Pages)
+                {
+                    PdfPage page;
+                    if (holder.PdfPage >= 0)
+                    {
+                        if (!sources.TryGetValue(holder.Source, out var source))
+                        {
+                            sources[holder.Source] = source = PdfReader.Open(new MemoryStream(holder.Source), PdfDocumentOpenMode.Import);
+                        }
+                        page = output.AddPage(source.Pages[holder.PdfPage]);
+                    }
+                    else
+                    {
+                        page = output.AddPage();
+                        page.Width = XUnit.FromPoint(holder.Width);
+                        page.Height = XUnit.FromPoint(holder.Height);
+                        using (var image = XImage.FromStream(new MemoryStream(holder.Source)))
+                        using (var graphics = XGraphics.FromPdfPage(page))
+                        {
+                            graphics.DrawImage(image, 0, 0, holder.Width, holder.Height);
+                        }
+                    }
+                    page.Rotate = (page.Rotate + holder.ViewRotate) % 360;
+                }
+                output.Save(path);
+            }
+            if (setTitle)
+            {
+                PopupTitle = Path.GetFileName(path);
+            }
+        }
+    }
+
+    public class ThumbnailsView : ListView
+    {
+        private List<PageHolder> clipboard = new List<PageHolder>();
+
+        public ThumbnailsView()
+        {
+            Model = new PagesModel(this);
+            Model.Changed += (s, e) =>
+            {
+                if (e.Event != ModelChangedEvent.EnableDraw && !Model.Working)
+                {
+                    ShowPages();
+                }
+            };
+            LargeImageList = new ImageList { ImageSize = new Size(150, 150), ColorDepth = System.Windows.Forms.ColorDepth.Depth24Bit };
+            HideSelection = false;
+            ContextMenuStrip = new ContextMenuStrip();
+            ContextMenuStrip.Items.AddRange(new ToolStripItem[] { SelectAllMenuItem, RotateLeftMenuItem, RotateRightMenuItem, new ToolStripSeparator() });
+            foreach (var size in new[] { "Large", "Medium", "Small" })
+            {
+                var item = new ToolStripMenuItem(size + " thumbnails") { Name = "toolStripMenuItem" + size + "Icon" };
+                item.Click += (s, e) => ContextMenuItemClicked?.Invoke(this, new ToolStripItemClickedEventArgs(item));
+                ContextMenuStrip.Items.Add(item);
+            }
+            SelectAllMenuItem.Click += (s, e) => Items.Cast<ListViewItem>().ToList().ForEach(item => item.Selected = true);
+            RotateLeftMenuItem.Click += (s, e) => Model.Rotate(Model.Selection, 270);
+            RotateRightMenuItem.Click += (s, e) => Model.Rotate(Model.Selection, 90);
+        }
+
+        public event EventHandler<ClipboardEventArgs> ClipboardChanged;
+        public event ToolStripItemClickedEventHandler ContextMenuItemClicked;
+
+        public PagesModel Model { get; }
+        public ToolStripMenuItem SelectAllMenuItem { get; } = new ToolStripMenuItem("Select all");
+        public ToolStripMenuItem RotateLeftMenuItem { get; } = new ToolStripMenuItem("Rotate left");
+        public ToolStripMenuItem RotateRightMenuItem { get; } = new ToolStripMenuItem("Rotate right");
+
+        /// <summary>The thumbnails' edge in pixels.</summary>
+        public int ThumbnailSize
+        {
+            get { return LargeImageList.ImageSize.Width; }
+            set
+            {
+                LargeImageList.ImageSize = new Size(value, value);
+                ShowPages();
+            }
+        }
+
+        /// <summary>Shows the model's pages; a selected page stays selected where it moved.</summary>
+        private void ShowPages()
+        {
+            var selected = new HashSet<object>(SelectedItems.Cast<ListViewItem>().Select(item => item.Tag));
+            BeginUpdate();
+            Items.Clear();
+            LargeImageList.Images.Clear();
+            foreach (var page in Model.Pages)
+            {
+                LargeImageList.Images.Add(page.Thumbnail);
+                Items.Add(new ListViewItem(Items.Count + 1 + "", Items.Count) { Tag = page, Selected = selected.Contains(page) });
+            }
+            EndUpdate();
+        }
+
+        public void Copy()
+        {
+            clipboard = Model.Selection.Select(index => Model.Pages[index]).ToList();
+            ClipboardChanged?.Invoke(this, new ClipboardEventArgs(clipboard.Count));
+        }
+
+        public void Cut()
+        {
+            Copy();
+            Model.RemovePages(Model.Selection);
+        }
+
+        /// <summary>Inserts the copied pages before the first selected page, else at the end.</summary>
+        public void Paste()
+        {
+            var selection = Model.Selection;
+            Model.InsertPages(selection.Count > 0 ? selection[0] : Model.Count, clipboard);
+        }
+    }
+
+    public class PdfViewer : UserControl
+    {
+        public PdfViewer()
+        {
+            Controls.Add(Thumbnails);
+        }
+
+        public ThumbnailsView Thumbnails { get; } = new ThumbnailsView { Dock = DockStyle.Fill };
+        public PagesModel Model => Thumbnails.Model;
+
+        /// <summary>Inserts a file's pages at pageIndex. PDF/A creation is carried, not honoured.</summary>
+        public void InsertFile(int pageIndex, string path, bool createPdfA)
+        {
+            Model.InsertFile(pageIndex, path);
+        }
+    }
+}

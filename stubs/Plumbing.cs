@@ -1,0 +1,46 @@
+// Stand-in for the SolidFramework plumbing: file copy, logging, and the look-up of an installed
+// word processor.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+
+namespace SolidFramework
+{
+    public static class SolidEnvironment
+    {
+        /// <summary>The path of an installed word processor found on PATH, empty when none.</summary>
+        public static string Word
+        {
+            get
+            {
+                var folders = (Environment.GetEnvironmentVariable("PATH") ?? "").Split(Path.PathSeparator);
+                var found = new[] { "lowriter", "libreoffice", "soffice", "abiword" }
+                    .SelectMany(name => folders.Select(folder => Path.Combine(folder, name)))
+                    .FirstOrDefault(File.Exists);
+                return found ?? string.Empty;
+            }
+        }
+    }
+}
+
+namespace SolidFramework.Plumbing
+{
+    public static class Utilities
+    {
+        public static void FileCopy(string source, string target, bool overwrite)
+        {
+            File.Copy(source, target, overwrite);
+        }
+    }
+
+    public class Logging
+    {
+        public static Logging Instance { get; } = new Logging();
+
+        public void WriteLine(string message)
+        {
+            Trace.WriteLine(message);
+        }
+    }
+}

@@ -1,0 +1,222 @@
+// Stand-in for the SolidFramework PDF-to-Word conversion engine. It runs each submitted job on a
+// worker thread and writes the text of each page of the source PDF, page after page, as DOCX or RTF,
+// with the watermark image at its top when that file exists. Layout, OCR and the other options are
+// carried, not honoured.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Security;
+using System.Text;
+using System.Threading;
+using SolidFramework.Converters.Plumbing;
+using SolidFramework.Services.Plumbing;
+using UglyToad.PdfPig;
+
+namespace SolidFramework.Converters.Plumbing
+{
+    public enum WordDocumentType { Docx, Rtf }
+
+    public enum MarkupAnnotConversionType { None, Word }
+
+    public enum ReconstructionMode { Flowing, Continuous, Exact }
+
+    public enum HeaderAndFooterMode { Detect, Remove, Ignore }
+
+    public enum TextRecovery { Automatic, Always, Never }
+
+    public enum TextRecoveryEngine { Default, Alternative }
+}
+
+namespace SolidFramework.Services.Plumbing
+{
+    public enum JobStatus { Pending, Okay, Cancelled, Failed }
+}
+
+namespace SolidFramework.Services
+{
+    public class JobProcessor
+    {
+        private readonly List<PdfToWordJobEnvelope> jobs = new List<PdfToWordJobEnvelope>();
+        private SemaphoreSlim workers;
+        private volatile bool cancelled;
+
+        public int WorkerCount { get; set; } = Environment.ProcessorCount;
+
+        public int JobCount => jobs.Count;
+
+        public int FinishedCount => jobs.Count(job => job.Finished.IsSet);
+
+        public void SubmitJob(PdfToWordJobEnvelope job)
+        {
+            workers = workers ?? new SemaphoreSlim(WorkerCount);
+            jobs.Add(job);
+            new Thread(() =>
+            {
+                workers.Wait();
+                try { job.Run(() => cancelled); }
+                finally { workers.Release(); }
+            }) { IsBackground = true }.Start();
+        }
+
+        public void Cancel()
+        {
+            cancelled = true;
+        }
+
+        /// <summary>Stops the jobs, waits for them and removes their temporary outputs.</summary>
+        public void Close()
+        {
+            Cancel();
+            foreach (var job in jobs)
+            {
+                job.Finished.Wait();
+                job.Dispose();
+            }
+        }
+    }
+
+    public class PdfToWordJobEnvelope : IDisposable
+    {
+        internal readonly ManualResetEventSlim Finished = new ManualResetEventSlim();
+
+        public string SourcePath { get; set; }
+        public string ImageWatermarkPath { get; set; }
+        public WordDocumentType OutputType { get; set; }
+        public bool GraphicsAsImages { get; set; }
+        public bool AutoRotate { get; set; }
+        public bool KeepBackgroundColorText { get; set; }
+        public bool KeepInvisibleText { get; set; }
+        public TextRecoveryEngine OcrEngine { get; set; }
+        public string OcrLanguage { get; set; }
+        public TextRecovery NseMode { get; set; }
+        public TextRecovery OcrMode { get; set; }
+        public HeaderAndFooterMode HeaderAndFooterMode { get; set; }
+        public bool DetectLists { get; set; }
+        public bool DetectTables { get; set; }
+        public MarkupAnnotConversionType MarkupAnnotConversionType { get; set; }
+        public ReconstructionMode ReconstructionMode { get; set; }
+
+        public JobStatus Status { get; private set; }
+        public string[] OutputPaths { get; private set; } = new string[0];
+
+        internal void Run(Func<bool> cancelled)
+        {
+            try
+            {
+                var pages = new List<string[]>();
+                using (var pdf = PdfDocument.Open(SourcePath))
+                {
+                    foreach (var page in pdf.GetPages())
+                    {
+                        if (cancelled())
+                        {
+                            Status = JobStatus.Cancelled;
+                            return;
+                        }
+                        // Words on one baseline make a line, read from top to bottom.
+                        pages.Add(page.GetWords()
+                            .GroupBy(word => Math.Round(word.BoundingBox.Bottom))
+                            .OrderByDescending(line => line.Key)
+                            .Select(line => string.Join(" ", line.OrderBy(word => word.BoundingBox.Left).Select(word => word.Text)))
+                            .ToArray());
+                    }
+                }
+                var watermark = File.Exists(ImageWatermarkPath) ? File.ReadAllBytes(ImageWatermarkPath) : null;
+                var output = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + (OutputType == WordDocumentType.Docx ? ".docx" : ".rtf"));
+                if (OutputType == WordDocumentType.Docx)
+                {
+                    WriteDocx(output, pages, watermark);
+                }
+                else
+                {
+                    File.WriteAllText(output, Rtf(pages, watermark), Encoding.ASCII);
+                }
+                OutputPaths = new[] { output };
+                Status = JobStatus.Okay;
+            }
+            catch (Exception)
+            {
+                Status = JobStatus.Failed;
+            }
+            finally
+            {
+                Finished.Set();
+            }
+        }
+
+        private static Size PointSize(byte[] image)
+        {
+            using (var bitmap = new Bitmap(new MemoryStream(image)))
+            {
+                return new Size((int)(bitmap.Width * 72 / bitmap.HorizontalResolution), (int)(bitmap.Height * 72 / bitmap.VerticalResolution));
+            }
+        }
+
+        private static void WriteDocx(string path, List<string[]> pages, byte[] watermark)
+        {
+            const string relationships = "http://schemas.openxmlformats.org/package/2006/relationships";
+            const string officeRelationships = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+            var body = new StringBuilder();
+            if (watermark != null)
+            {
+                var size = PointSize(watermark);
+                body.Append($"<w:p><w:r><w:pict><v:shape style=\"width:{size.Width}pt;height:{size.Height}pt\"><v:imagedata r:id=\"rIdW\"/></v:shape></w:pict></w:r></w:p>");
+            }
+            body.Append(string.Join("<w:p><w:r><w:br w:type=\"page\"/></w:r></w:p>", pages.Select(lines =>
+                string.Concat(lines.Select(line => "<w:p><w:r><w:t xml:space=\"preserve\">" + SecurityElement.Escape(line) + "</w:t></w:r></w:p>")))));
+            using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
+            {
+                Action<string, string> add = (name, text) =>
+                {
+                    using (var writer = new StreamWriter(zip.CreateEntry(name).Open()))
+                    {
+                        writer.Write("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>" + text);
+                    }
+                };
+                add("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\">"
+                    + "<Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/>"
+                    + "<Default Extension=\"xml\" ContentType=\"application/xml\"/><Default Extension=\"png\" ContentType=\"image/png\"/>"
+                    + "<Override PartName=\"/word/document.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.wordprocessingml.document.main+xml\"/></Types>");
+                add("_rels/.rels", $"<Relationships xmlns=\"{relationships}\"><Relationship Id=\"rId1\" Type=\"{officeRelationships}/officeDocument\" Target=\"word/document.xml\"/></Relationships>");
+                add("word/_rels/document.xml.rels", $"<Relationships xmlns=\"{relationships}\">"
+                    + (watermark == null ? "" : $"<Relationship Id=\"rIdW\" Type=\"{officeRelationships}/image\" Target=\"media/watermark.png\"/>") + "</Relationships>");
+                add("word/document.xml", $"<w:document xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\" xmlns:r=\"{officeRelationships}\""
+                    + $" xmlns:v=\"urn:schemas-microsoft-com:vml\"><w:body>{body}</w:body></w:document>");
+                if (watermark != null)
+                {
+                    using (var stream = zip.CreateEntry("word/media/watermark.png").Open())
+                    {
+                        stream.Write(watermark, 0, watermark.Length);
+                    }
+                }
+            }
+        }
+
+        private static string Rtf(List<string[]> pages, byte[] watermark)
+        {
+            var rtf = new StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl{\f0 Times New Roman;}}");
+            if (watermark != null)
+            {
+                var size = PointSize(watermark);
+                rtf.Append($@"{{\pict\pngblip\picwgoal{size.Width * 20}\pichgoal{size.Height * 20} ")
+                    .Append(string.Concat(watermark.Select(b => b.ToString("x2")))).Append(@"}\par ");
+            }
+            rtf.Append(string.Join(@"\page ", pages.Select(lines => string.Concat(lines.Select(line =>
+                string.Concat(line.Select(c => c == '\\' || c == '{' || c == '}' ? "\\" + c : c > 127 ? $@"\u{(short)c}?" : c.ToString())) + @"\par ")))));
+            return rtf.Append("}").ToString();
+        }
+
+        /// <summary>Removes the temporary output.</summary>
+        public void Dispose()
+        {
+            foreach (var output in OutputPaths)
+            {
+                File.Delete(output);
+            }
+            OutputPaths = new string[0];
+        }
+    }
+}
