@@ -42,63 +42,48 @@ namespace SolidFramework.Forms
             this.owner = owner;
         }
 
-        public bool AddExtension { get { return dialog.AddExtension; } set { dialog.AddExtension = value; } }
-        public string Filter { get { return dialog.Filter; } set { dialog.Filter = value; } }
-        public bool OverwritePrompt { get { return dialog.OverwritePrompt; } set { dialog.OverwritePrompt = value; } }
-        public string InitialDirectory { get { return dialog.InitialDirectory; } set { dialog.InitialDirectory = value; } }
-        public string FileName { get { return dialog.FileName; } set { dialog.FileName = value; } }
-
+        public bool AddExtension { set { dialog.AddExtension = value; } }
+        public string Filter { set { dialog.Filter = value; } }
+        public bool OverwritePrompt { set { dialog.OverwritePrompt = value; } }
+        public string InitialDirectory { set { dialog.InitialDirectory = value; } }
+        public string FileName => dialog.FileName;
         /// <summary>The selected filter, counted from 0.</summary>
-        public int FilterIndex { get { return dialog.FilterIndex - 1; } set { dialog.FilterIndex = value + 1; } }
+        public int FilterIndex { set { dialog.FilterIndex = value + 1; } }
 
-        public DialogResult ShowDialog()
-        {
-            return dialog.ShowDialog(owner);
-        }
+        public DialogResult ShowDialog() => dialog.ShowDialog(owner);
     }
 
     public enum ModelChangedEvent { EnableDraw, DisableDraw, Thumbnail }
 
     public class ModelChangedEventArgs : EventArgs
     {
-        public ModelChangedEventArgs(ModelChangedEvent e)
-        {
-            Event = e;
-        }
-
-        public ModelChangedEvent Event { get; }
+        public ModelChangedEvent Event;
     }
 
     public class ClipboardEventArgs : EventArgs
     {
-        public ClipboardEventArgs(int count)
-        {
-            Count = count;
-        }
-
-        public int Count { get; }
+        public int Count;
     }
 
-    /// <summary>One page: a page of a PDF, or an image placed on a page of its own size.</summary>
+    /// <summary>A page of a PDF, or an image (PdfPage -1) on a page of its own size, in points.</summary>
     public class PageHolder : IPageHolder
     {
-        internal PageHolder(PagesModel model, byte[] source, int pdfPage, double width, double height)
+        internal readonly PagesModel Model;
+        internal readonly byte[] Source;
+        internal readonly int PdfPage;
+        internal readonly double Width, Height;
+        internal Bitmap Thumbnail;
+
+        internal PageHolder(PagesModel model, byte[] source, int pdfPage, double width, double height, int rotate = 0)
         {
             Model = model;
             Source = source;
             PdfPage = pdfPage;
             Width = width;
             Height = height;
+            ViewRotate = rotate;
             GenerateThumbnail();
         }
-
-        internal PagesModel Model { get; }
-        internal byte[] Source { get; }
-        /// <summary>The page's index in the PDF of Source, or -1 when Source is an image.</summary>
-        internal int PdfPage { get; }
-        internal double Width { get; }
-        internal double Height { get; }
-        internal Bitmap Thumbnail { get; private set; }
 
         public int ViewRotate { get; set; }
 
@@ -106,33 +91,25 @@ namespace SolidFramework.Forms
         public void GenerateThumbnail()
         {
             var scale = 256 / Math.Max(Width, Height);
-            var thumbnail = new Bitmap((int)(Width * scale), (int)(Height * scale));
-            using (var graphics = Graphics.FromImage(thumbnail))
+            Thumbnail = new Bitmap((int)(Width * scale), (int)(Height * scale));
+            using (var graphics = Graphics.FromImage(Thumbnail))
             {
                 graphics.Clear(Color.White);
                 if (PdfPage < 0)
                 {
-                    using (var image = Image.FromStream(new MemoryStream(Source)))
-                    {
-                        graphics.DrawImage(image, 0, 0, thumbnail.Width, thumbnail.Height);
-                    }
+                    graphics.DrawImage(Image.FromStream(new MemoryStream(Source)), 0, 0, Thumbnail.Width, Thumbnail.Height);
                 }
-                graphics.DrawRectangle(Pens.Gray, 0, 0, thumbnail.Width - 1, thumbnail.Height - 1);
+                graphics.DrawRectangle(Pens.Gray, 0, 0, Thumbnail.Width - 1, Thumbnail.Height - 1);
             }
-            thumbnail.RotateFlip(ViewRotate == 90 ? RotateFlipType.Rotate90FlipNone : ViewRotate == 180 ? RotateFlipType.Rotate180FlipNone : ViewRotate == 270 ? RotateFlipType.Rotate270FlipNone : RotateFlipType.RotateNoneFlipNone);
-            Thumbnail = thumbnail;
+            Thumbnail.RotateFlip((RotateFlipType)(ViewRotate / 90));
             Model.Raise(ModelChangedEvent.Thumbnail);
-        }
-
-        internal PageHolder Clone(PagesModel model)
-        {
-            return new PageHolder(model, Source, PdfPage, Width, Height) { ViewRotate = ViewRotate };
         }
     }
 
     public class PagesModel
     {
         private readonly ThumbnailsView view;
+        internal readonly List<PageHolder> Pages = new List<PageHolder>();
 
         internal PagesModel(ThumbnailsView view)
         {
@@ -141,20 +118,15 @@ namespace SolidFramework.Forms
 
         public event EventHandler<ModelChangedEventArgs> Changed;
 
-        internal List<PageHolder> Pages { get; } = new List<PageHolder>();
         public int Count => Pages.Count;
         public bool Working { get; private set; }
-        public string PopupTitle { get; set; } = "Untitled";
-
+        public string PopupTitle { get; private set; } = "Untitled";
         /// <summary>The selected page indices, in ascending order.</summary>
         public List<int> Selection => view.SelectedIndices.Cast<int>().OrderBy(index => index).ToList();
 
         public IPageHolder GetPageHolder(int index) => Pages[index];
 
-        internal void Raise(ModelChangedEvent e)
-        {
-            Changed?.Invoke(this, new ModelChangedEventArgs(e));
-        }
+        internal void Raise(ModelChangedEvent e) => Changed?.Invoke(this, new ModelChangedEventArgs { Event = e });
 
         /// <summary>Runs a piece of work between EnableDraw and DisableDraw.</summary>
         internal void Work(Action work)
@@ -178,91 +150,55 @@ namespace SolidFramework.Forms
             var source = File.ReadAllBytes(path);
             Work(() =>
             {
-                if (Path.GetExtension(path).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
+                if (Path.GetExtension(path).ToLowerInvariant() == ".pdf")
                 {
-                    using (var pdf = PdfReader.Open(new MemoryStream(source), PdfDocumentOpenMode.Import))
-                    {
-                        Pages.InsertRange(index, pdf.Pages.Cast<PdfPage>().Select((page, number) =>
-                            page.Rotate % 180 == 0
-                                ? new PageHolder(this, source, number, page.Width.Point, page.Height.Point)
-                                : new PageHolder(this, source, number, page.Height.Point, page.Width.Point)));
-                    }
+                    var pages = PdfReader.Open(new MemoryStream(source), PdfDocumentOpenMode.Import).Pages.Cast<PdfPage>();
+                    Pages.InsertRange(index, pages.Select((page, number) => page.Rotate % 180 == 0
+                        ? new PageHolder(this, source, number, page.Width.Point, page.Height.Point)
+                        : new PageHolder(this, source, number, page.Height.Point, page.Width.Point)));
                 }
                 else
                 {
-                    using (var image = Image.FromStream(new MemoryStream(source)))
-                    using (var png = new MemoryStream())
-                    {
-                        image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
-                        Pages.Insert(index, new PageHolder(this, png.ToArray(), -1, image.Width * 72 / image.HorizontalResolution, image.Height * 72 / image.VerticalResolution));
-                    }
+                    var image = Image.FromStream(new MemoryStream(source));
+                    var png = new MemoryStream();
+                    image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                    Pages.Insert(index, new PageHolder(this, png.ToArray(), -1, image.Width * 72 / image.HorizontalResolution, image.Height * 72 / image.VerticalResolution));
                 }
             });
         }
 
-        internal void InsertPages(int index, IEnumerable<PageHolder> pages)
-        {
-            Work(() => Pages.InsertRange(index, pages.Select(page => page.Clone(this))));
-        }
-
-        internal void RemovePages(IEnumerable<int> indices)
-        {
-            Work(() => indices.OrderByDescending(index => index).ToList().ForEach(Pages.RemoveAt));
-        }
-
-        internal void Rotate(IEnumerable<int> indices, int degrees)
-        {
-            Work(() =>
-            {
-                foreach (var page in indices.Select(index => Pages[index]))
-                {
-                    page.ViewRotate = (page.ViewRotate + degrees) % 360;
-                    page.GenerateThumbnail();
-                }
-            });
-        }
-
-        public void Clear()
-        {
-            Work(Pages.Clear);
-        }
+        public void Clear() => Work(Pages.Clear);
 
         /// <summary>Writes the pages, in order and with their rotation, as one PDF.</summary>
         public void Save(string path, bool setTitle = false)
         {
             var sources = new Dictionary<byte[], PdfDocument>();
-            using (var output = new PdfDocument())
+            var output = new PdfDocument();
+            foreach (var holder in Pages)
             {
-                foreach (var holder in Pages)
+                PdfPage page;
+                if (holder.PdfPage >= 0)
                 {
-                    PdfPage page;
-                    if (holder.PdfPage >= 0)
+                    if (!sources.ContainsKey(holder.Source))
                     {
-                        if (!sources.TryGetValue(holder.Source, out var source))
-                        {
-                            sources[holder.Source] = source = PdfReader.Open(new MemoryStream(holder.Source), PdfDocumentOpenMode.Import);
-                        }
-                        page = output.AddPage(source.Pages[holder.PdfPage]);
+                        sources[holder.Source] = PdfReader.Open(new MemoryStream(holder.Source), PdfDocumentOpenMode.Import);
                     }
-                    else
-                    {
-                        page = output.AddPage();
-                        page.Width = XUnit.FromPoint(holder.Width);
-                        page.Height = XUnit.FromPoint(holder.Height);
-                        using (var image = XImage.FromStream(new MemoryStream(holder.Source)))
-                        using (var graphics = XGraphics.FromPdfPage(page))
-                        {
-                            graphics.DrawImage(image, 0, 0, holder.Width, holder.Height);
-                        }
-                    }
-                    page.Rotate = (page.Rotate + holder.ViewRotate) % 360;
+                    page = output.AddPage(sources[holder.Source].Pages[holder.PdfPage]);
                 }
-                output.Save(path);
+                else
+                {
+                    page = output.AddPage();
+                    page.Width = XUnit.FromPoint(holder.Width);
+                    page.Height = XUnit.FromPoint(holder.Height);
+                    using (var graphics = XGraphics.FromPdfPage(page))
+                    {
+                        graphics.DrawImage(XImage.FromStream(new MemoryStream(holder.Source)), 0, 0, holder.Width, holder.Height);
+                    }
+                }
+                page.Rotate = (page.Rotate + holder.ViewRotate) % 360;
             }
-            if (setTitle)
-            {
-                PopupTitle = Path.GetFileName(path);
-            }
+            output.Save(path);
+            PopupTitle = setTitle ? Path.GetFileName(path) : PopupTitle;
         }
     }
 
@@ -280,7 +216,7 @@ namespace SolidFramework.Forms
                     ShowPages();
                 }
             };
-            LargeImageList = new ImageList { ImageSize = new Size(150, 150), ColorDepth = System.Windows.Forms.ColorDepth.Depth24Bit };
+            LargeImageList = new ImageList { ImageSize = new Size(150, 150), ColorDepth = ColorDepth.Depth24Bit };
             HideSelection = false;
             ContextMenuStrip = new ContextMenuStrip();
             ContextMenuStrip.Items.AddRange(new ToolStripItem[] { SelectAllMenuItem, RotateLeftMenuItem, RotateRightMenuItem, new ToolStripSeparator() });
@@ -291,8 +227,8 @@ namespace SolidFramework.Forms
                 ContextMenuStrip.Items.Add(item);
             }
             SelectAllMenuItem.Click += (s, e) => Items.Cast<ListViewItem>().ToList().ForEach(item => item.Selected = true);
-            RotateLeftMenuItem.Click += (s, e) => Model.Rotate(Model.Selection, 270);
-            RotateRightMenuItem.Click += (s, e) => Model.Rotate(Model.Selection, 90);
+            RotateLeftMenuItem.Click += (s, e) => Rotate(270);
+            RotateRightMenuItem.Click += (s, e) => Rotate(90);
         }
 
         public event EventHandler<ClipboardEventArgs> ClipboardChanged;
@@ -317,7 +253,7 @@ namespace SolidFramework.Forms
         /// <summary>Shows the model's pages; a selected page stays selected where it moved.</summary>
         private void ShowPages()
         {
-            var selected = new HashSet<object>(SelectedItems.Cast<ListViewItem>().Select(item => item.Tag));
+            var selected = SelectedItems.Cast<ListViewItem>().Select(item => item.Tag).ToList();
             BeginUpdate();
             Items.Clear();
             LargeImageList.Images.Clear();
@@ -329,23 +265,32 @@ namespace SolidFramework.Forms
             EndUpdate();
         }
 
+        private void Rotate(int degrees)
+        {
+            Model.Work(() => Model.Selection.ForEach(index =>
+            {
+                Model.Pages[index].ViewRotate = (Model.Pages[index].ViewRotate + degrees) % 360;
+                Model.Pages[index].GenerateThumbnail();
+            }));
+        }
+
         public void Copy()
         {
             clipboard = Model.Selection.Select(index => Model.Pages[index]).ToList();
-            ClipboardChanged?.Invoke(this, new ClipboardEventArgs(clipboard.Count));
+            ClipboardChanged?.Invoke(this, new ClipboardEventArgs { Count = clipboard.Count });
         }
 
         public void Cut()
         {
             Copy();
-            Model.RemovePages(Model.Selection);
+            Model.Work(() => Model.Selection.OrderByDescending(index => index).ToList().ForEach(Model.Pages.RemoveAt));
         }
 
         /// <summary>Inserts the copied pages before the first selected page, else at the end.</summary>
         public void Paste()
         {
-            var selection = Model.Selection;
-            Model.InsertPages(selection.Count > 0 ? selection[0] : Model.Count, clipboard);
+            var at = Model.Selection.DefaultIfEmpty(Model.Count).First();
+            Model.Work(() => Model.Pages.InsertRange(at, clipboard.Select(page => new PageHolder(Model, page.Source, page.PdfPage, page.Width, page.Height, page.ViewRotate))));
         }
     }
 
@@ -360,9 +305,6 @@ namespace SolidFramework.Forms
         public PagesModel Model => Thumbnails.Model;
 
         /// <summary>Inserts a file's pages at pageIndex. PDF/A creation is carried, not honoured.</summary>
-        public void InsertFile(int pageIndex, string path, bool createPdfA)
-        {
-            Model.InsertFile(pageIndex, path);
-        }
+        public void InsertFile(int pageIndex, string path, bool createPdfA) => Model.InsertFile(pageIndex, path);
     }
 }

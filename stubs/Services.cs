@@ -106,7 +106,7 @@ namespace SolidFramework.Services
         {
             try
             {
-                var pages = new List<string[]>();
+                var pages = new List<string>();
                 using (var pdf = PdfDocument.Open(SourcePath))
                 {
                     foreach (var page in pdf.GetPages())
@@ -116,12 +116,7 @@ namespace SolidFramework.Services
                             Status = JobStatus.Cancelled;
                             return;
                         }
-                        // Words on one baseline make a line, read from top to bottom.
-                        pages.Add(page.GetWords()
-                            .GroupBy(word => Math.Round(word.BoundingBox.Bottom))
-                            .OrderByDescending(line => line.Key)
-                            .Select(line => string.Join(" ", line.OrderBy(word => word.BoundingBox.Left).Select(word => word.Text)))
-                            .ToArray());
+                        pages.Add(string.Join(" ", page.GetWords().Select(word => word.Text)));
                     }
                 }
                 var watermark = File.Exists(ImageWatermarkPath) ? File.ReadAllBytes(ImageWatermarkPath) : null;
@@ -155,7 +150,7 @@ namespace SolidFramework.Services
             }
         }
 
-        private static void WriteDocx(string path, List<string[]> pages, byte[] watermark)
+        private static void WriteDocx(string path, List<string> pages, byte[] watermark)
         {
             const string relationships = "http://schemas.openxmlformats.org/package/2006/relationships";
             const string officeRelationships = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
@@ -165,8 +160,7 @@ namespace SolidFramework.Services
                 var size = PointSize(watermark);
                 body.Append($"<w:p><w:r><w:pict><v:shape style=\"width:{size.Width}pt;height:{size.Height}pt\"><v:imagedata r:id=\"rIdW\"/></v:shape></w:pict></w:r></w:p>");
             }
-            body.Append(string.Join("<w:p><w:r><w:br w:type=\"page\"/></w:r></w:p>", pages.Select(lines =>
-                string.Concat(lines.Select(line => "<w:p><w:r><w:t xml:space=\"preserve\">" + SecurityElement.Escape(line) + "</w:t></w:r></w:p>")))));
+            body.Append(string.Join("<w:p><w:r><w:br w:type=\"page\"/></w:r></w:p>", pages.Select(text => "<w:p><w:r><w:t>" + SecurityElement.Escape(text) + "</w:t></w:r></w:p>")));
             using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
             {
                 Action<string, string> add = (name, text) =>
@@ -195,7 +189,7 @@ namespace SolidFramework.Services
             }
         }
 
-        private static string Rtf(List<string[]> pages, byte[] watermark)
+        private static string Rtf(List<string> pages, byte[] watermark)
         {
             var rtf = new StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl{\f0 Times New Roman;}}");
             if (watermark != null)
@@ -204,8 +198,8 @@ namespace SolidFramework.Services
                 rtf.Append($@"{{\pict\pngblip\picwgoal{size.Width * 20}\pichgoal{size.Height * 20} ")
                     .Append(string.Concat(watermark.Select(b => b.ToString("x2")))).Append(@"}\par ");
             }
-            rtf.Append(string.Join(@"\page ", pages.Select(lines => string.Concat(lines.Select(line =>
-                string.Concat(line.Select(c => c == '\\' || c == '{' || c == '}' ? "\\" + c : c > 127 ? $@"\u{(short)c}?" : c.ToString())) + @"\par ")))));
+            rtf.Append(string.Join(@"\page ", pages.Select(text =>
+                string.Concat(text.Select(c => c == '\\' || c == '{' || c == '}' ? "\\" + c : c > 127 ? $@"\u{(short)c}?" : c.ToString())) + @"\par ")));
             return rtf.Append("}").ToString();
         }
 

@@ -22,6 +22,19 @@ namespace Syncfusion.Windows.Forms.Tools
             }
             base.OnLoad(e);
         }
+
+        protected override void WndProc(ref Message m)
+        {
+            // Close() closes a disabled form, as on Windows: Mono drops WM_CLOSE for a disabled form.
+            if (m.Msg == 0x0010 && !Enabled)
+            {
+                Enabled = true;
+                base.WndProc(ref m);
+                Enabled = IsDisposed;
+                return;
+            }
+            base.WndProc(ref m);
+        }
     }
 
     public class RibbonControlAdv : TabControl

@@ -126,7 +126,8 @@ namespace SolidDocuments.Tests
             {
                 answers.Enqueue(dialog);
             }
-            var item = Get<ToolStripItem>(name);
+            // A group's first item is its launcher.
+            var item = Get<object>(name) as ToolStripItem ?? Get<ToolStrip>(name).Items[0];
             if (item is ToolStripSplitButton split)
             {
                 split.PerformButtonClick();

@@ -54,29 +54,31 @@ namespace SolidDocuments.App.Options
     /// <summary>The conversion and saving options, kept between runs.</summary>
     public class OptionsStorage
     {
+        private const string Layout = nameof(OptionPanels.Layout), Recovery = nameof(OptionPanels.TextRecovery),
+            Saving = nameof(OptionPanels.Saving), Scanning = nameof(OptionPanels.Scanning);
         private static string path;
 
         public static OptionsStorage Current { get; set; } = new OptionsStorage();
 
-        [Category(nameof(OptionPanels.Layout))] public ReconstructionMode ReconstructionMode { get; set; }
-        [Category(nameof(OptionPanels.Layout))] public HeaderAndFooterMode HeaderAndFooterMode { get; set; }
-        [Category(nameof(OptionPanels.Layout))] public bool DetectLists { get; set; } = true;
-        [Category(nameof(OptionPanels.Layout))] public bool DetectTables { get; set; } = true;
-        [Category(nameof(OptionPanels.Layout))] public bool Annotations { get; set; }
-        [Category(nameof(OptionPanels.Layout))] public bool VectorsAsImages { get; set; }
-        [Category(nameof(OptionPanels.Layout))] public bool AutoRotate { get; set; } = true;
-        [Category(nameof(OptionPanels.Layout))] public bool KeepBackgroundColorText { get; set; }
-        [Category(nameof(OptionPanels.Layout))] public bool KeepInvisibleText { get; set; }
-        [Category(nameof(OptionPanels.TextRecovery))] public TextRecovery TextRecovery { get; set; }
-        [Category(nameof(OptionPanels.TextRecovery))] public TextRecovery TextRecoveryNSE { get; set; }
-        [Category(nameof(OptionPanels.TextRecovery))] public TextRecoveryEngine RecoveryEngine { get; set; }
-        [Category(nameof(OptionPanels.TextRecovery))] public string OcrLanguageID { get; set; } = "en";
-        [Category(nameof(OptionPanels.Saving))] public WordDocumentType WordDocType { get; set; }
-        [Category(nameof(OptionPanels.Saving))] public TargetFolder TargetFolderList { get; set; }
-        [Category(nameof(OptionPanels.Saving))] public string CurrentSelectedFolder { get; set; } = "";
-        [Category(nameof(OptionPanels.Saving))] public bool OverwriteFile { get; set; }
-        [Category(nameof(OptionPanels.Saving))] public bool LaunchAssociated { get; set; } = true;
-        [Category(nameof(OptionPanels.Scanning))] public bool PdfACreateAlways { get; set; }
+        [Category(Layout)] public ReconstructionMode ReconstructionMode { get; set; }
+        [Category(Layout)] public HeaderAndFooterMode HeaderAndFooterMode { get; set; }
+        [Category(Layout)] public bool DetectLists { get; set; } = true;
+        [Category(Layout)] public bool DetectTables { get; set; } = true;
+        [Category(Layout)] public bool Annotations { get; set; }
+        [Category(Layout)] public bool VectorsAsImages { get; set; }
+        [Category(Layout)] public bool AutoRotate { get; set; } = true;
+        [Category(Layout)] public bool KeepBackgroundColorText { get; set; }
+        [Category(Layout)] public bool KeepInvisibleText { get; set; }
+        [Category(Recovery)] public TextRecovery TextRecovery { get; set; }
+        [Category(Recovery)] public TextRecovery TextRecoveryNSE { get; set; }
+        [Category(Recovery)] public TextRecoveryEngine RecoveryEngine { get; set; }
+        [Category(Recovery)] public string OcrLanguageID { get; set; } = "en";
+        [Category(Saving)] public WordDocumentType WordDocType { get; set; }
+        [Category(Saving)] public TargetFolder TargetFolderList { get; set; }
+        [Category(Saving)] public string CurrentSelectedFolder { get; set; } = "";
+        [Category(Saving)] public bool OverwriteFile { get; set; }
+        [Category(Saving)] public bool LaunchAssociated { get; set; } = true;
+        [Category(Scanning)] public bool PdfACreateAlways { get; set; }
 
         public static void Load(string folder)
         {

@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using SolidDocuments.App;
+using SolidDocuments.App.Options;
+using Xunit;
+
+namespace SolidDocuments.Tests
+{
+    public class ConversionTests
+    {
+        private static string DocumentXml(string docx)
+        {
+            using (var zip = ZipFile.OpenRead(docx))
+            {
+                Assert.NotNull(zip.GetEntry("word/media/watermark.png"));
+                return new StreamReader(zip.GetEntry("word/document.xml").Open()).ReadToEnd();
+            }
+        }
+
+        [Fact]
+        public void WordDocumentsHoldThePagesTextInOrderAndTheWatermark()
+        {
+            Ui.Run(ui =>
+            {
+                ui.Call("OpenThumbnailsFile", Data.Pdf(ui.Folder, "two.pdf", "first", "second"), 0, true);
+                var docx = Path.Combine(ui.Folder, "out.docx");
+                var rtf = Path.Combine(ui.Folder, "out.rtf");
+                ui.Click("toolStripSavetoWord", Ui.File(docx));
+                ui.Click("toolStripSavetoWord", Ui.File(rtf));
+                Assert.Matches("first.*second", DocumentXml(docx));
+                Assert.Matches(@"\\pngblip[^ ]* [0-9a-f]+\}.*first.*\\page second", File.ReadAllText(rtf));
+            });
+        }
+
+        [Fact]
+        public void SaveWithOptionsAsksForOptionsFirstAndCancelSavesNothing()
+        {
+            Ui.Run(ui =>
+            {
+                ui.Call("OpenThumbnailsFile", Data.Pdf(ui.Folder, "one.pdf", "first"), 0, true);
+                ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("Cancel"));
+                var docx = Path.Combine(ui.Folder, "out.docx");
+                ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("OK"), Ui.File(docx));
+                Assert.Equal(new[] { docx }, Directory.GetFiles(ui.Folder, "*.docx"));
+            });
+        }
+
+        [Fact]
+        public void OfficeLaunchedSaveConvertsIntoTheTargetAndCloses()
+        {
+            var target = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".docx");
+            Ui.Run(ui =>
+            {
+                ui.Call("OpenThumbnailsFile", Data.Pdf(ui.Folder, "one.pdf", "first"), 0, true);
+                ui.Click("toolStripSavetoWord");
+                Assert.False(ui.Form.Visible);
+            }, OfficeCalledType.Word, target);
+            Assert.Contains("first", DocumentXml(target));
+        }
+
+        [Fact]
+        public void CancelledConversionLeavesTheFileAndEnablesTheCommands()
+        {
+            Ui.Run(ui =>
+            {
+                ui.Call("OpenThumbnailsFile", Data.Pdf(ui.Folder, "long.pdf", Enumerable.Repeat("page", 600).ToArray()), 0, true);
+                var target = Data.Image(ui.Folder, "old.docx", 1, 1);
+                var before = File.ReadAllBytes(target);
+                OptionsStorage.Current.OverwriteFile = true;
+                ui.Click("toolStripSavetoWord", Ui.File(target), Ui.Press("Cancel"));
+                Assert.Equal(before, File.ReadAllBytes(target));
+                Assert.True(ui.Get<Control>("ribbonControlAdv1").Enabled && ui.Form.Enabled);
+            });
+        }
+    }
+}
