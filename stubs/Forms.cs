@@ -162,7 +162,9 @@ namespace SolidFramework.Forms
                     var image = Image.FromStream(new MemoryStream(source));
                     var png = new MemoryStream();
                     image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
-                    Pages.Insert(index, new PageHolder(this, png.ToArray(), -1, image.Width * 72 / image.HorizontalResolution, image.Height * 72 / image.VerticalResolution));
+                    // Points per pixel; an image that names no resolution is taken at 96 dots per inch.
+                    var point = image.HorizontalResolution > 0 ? 72 / image.HorizontalResolution : 0.75;
+                    Pages.Insert(index, new PageHolder(this, png.ToArray(), -1, image.Width * point, image.Height * point));
                 }
             });
         }

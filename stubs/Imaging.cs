@@ -107,7 +107,7 @@ namespace SolidFramework.Imaging
 
         private Image(string path)
         {
-            bitmap = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
+            bitmap = new Bitmap(path);
         }
 
         public static Image Create(string path) => new Image(path);

@@ -119,23 +119,21 @@ namespace SolidDocuments.Tests
 
         public object Call(string name, params object[] args) => typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, args);
 
-        /// <summary>Clicks a ribbon item, answering the dialogs that it opens in turn.</summary>
+        /// <summary>Clicks a ribbon item or a group's launcher, answering the dialogs that it opens in turn.</summary>
         public void Click(string name, params Action<Form>[] dialogs)
+        {
+            var item = Get<object>(name) as ToolStripItem ?? Get<ToolStrip>(name).Items[0];
+            Do(item is ToolStripSplitButton split ? (Action)split.PerformButtonClick : item.PerformClick, dialogs);
+        }
+
+        /// <summary>Does a step, answering the dialogs that it opens in turn.</summary>
+        public void Do(Action step, params Action<Form>[] dialogs)
         {
             foreach (var dialog in dialogs)
             {
                 answers.Enqueue(dialog);
             }
-            // A group's first item is its launcher.
-            var item = Get<object>(name) as ToolStripItem ?? Get<ToolStrip>(name).Items[0];
-            if (item is ToolStripSplitButton split)
-            {
-                split.PerformButtonClick();
-            }
-            else
-            {
-                item.PerformClick();
-            }
+            step();
             var end = DateTime.Now.AddSeconds(20);
             while (answers.Count > 0 && DateTime.Now < end)
             {
