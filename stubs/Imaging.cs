@@ -17,25 +17,17 @@ namespace SolidFramework.Imaging
 
     public class ScanEventArgs : EventArgs
     {
-        public ScanEventArgs(ScanAction action, string image)
-        {
-            Action = action;
-            Image = image;
-        }
-
-        public ScanAction Action { get; }
-
-        /// <summary>The scanned sheet's file on Import; on End, empty, or the error when the scan failed.</summary>
-        public string Image { get; }
+        public ScanAction Action;
+        /// <summary>The sheet's file on Import; on End, empty, or the error when the scan failed.</summary>
+        public string Image;
     }
 
     public class Scanner
     {
-        public string Name { get; } = "Folder scanner";
-        public PaperSource SelectedPaperSource { get; set; } = PaperSource.Flatbed;
+        public PaperSource SelectedPaperSource { get; set; }
         public bool SelectedFeederFlip { get; set; }
 
-        public override string ToString() => Name;
+        public override string ToString() => "Folder scanner";
     }
 
     public class Scanners
@@ -46,6 +38,9 @@ namespace SolidFramework.Imaging
         public Scanner SelectedScanner { get; set; }
         public string LastError { get; private set; }
 
+        private void Notify(ScanAction action, string image) => ScanNotification?.Invoke(this, new ScanEventArgs { Action = action, Image = image });
+
+        /// <summary>Scans one sheet from the flatbed, or all from the feeder.</summary>
         public bool Start()
         {
             if (SelectedScanner == null)
@@ -53,25 +48,24 @@ namespace SolidFramework.Imaging
                 return false;
             }
             var folder = Environment.GetEnvironmentVariable("SCANNER_FOLDER");
-            var source = SelectedScanner.SelectedPaperSource;
+            var feeder = SelectedScanner.SelectedPaperSource == PaperSource.Feeder;
             new Thread(() =>
             {
-                var sheets = Directory.Exists(folder)
-                    ? Directory.GetFiles(folder).Where(file => new[] { ".png", ".jpg", ".jpeg", ".bmp", ".gif", ".tif", ".tiff" }.Contains(Path.GetExtension(file).ToLowerInvariant())).OrderBy(file => file, StringComparer.Ordinal).ToList()
-                    : new List<string>();
+                var sheets = (Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0])
+                    .Where(file => new[] { ".png", ".jpg", ".jpeg", ".bmp", ".gif", ".tif", ".tiff" }.Contains(Path.GetExtension(file).ToLowerInvariant()))
+                    .OrderBy(file => file, StringComparer.Ordinal).Take(feeder ? int.MaxValue : 1).ToList();
                 if (sheets.Count == 0)
                 {
-                    LastError = "No sheet found in the scanner folder '" + folder + "'.";
-                    ScanNotification?.Invoke(this, new ScanEventArgs(ScanAction.End, LastError));
+                    Notify(ScanAction.End, LastError = "No sheet found in the scanner folder '" + folder + "'.");
                     return;
                 }
-                foreach (var sheet in source == PaperSource.Feeder ? sheets : sheets.Take(1))
+                foreach (var sheet in sheets)
                 {
                     var copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Path.GetExtension(sheet));
                     File.Copy(sheet, copy);
-                    ScanNotification?.Invoke(this, new ScanEventArgs(ScanAction.Import, copy));
+                    Notify(ScanAction.Import, copy);
                 }
-                ScanNotification?.Invoke(this, new ScanEventArgs(ScanAction.End, string.Empty));
+                Notify(ScanAction.End, string.Empty);
             }) { IsBackground = true }.Start();
             return true;
         }
@@ -79,22 +73,20 @@ namespace SolidFramework.Imaging
         /// <summary>A small dialog over the selected scanner's paper source and feeder flip.</summary>
         public DialogResult ShowOptions(string title)
         {
-            var scanner = SelectedScanner ?? Items[0];
-            using (var form = new Form { Text = title, FormBorderStyle = FormBorderStyle.FixedDialog, ClientSize = new Size(260, 110), StartPosition = FormStartPosition.CenterParent })
+            using (var form = new Form { Text = title, ClientSize = new Size(260, 100), StartPosition = FormStartPosition.CenterParent })
             {
-                var source = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(10, 10), Width = 240, DataSource = Enum.GetValues(typeof(PaperSource)) };
-                var flip = new CheckBox { Text = "Flip the sheets for a second pass", Checked = scanner.SelectedFeederFlip, Location = new Point(10, 40), Width = 240 };
-                var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(90, 75) };
-                var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(175, 75) };
-                form.Controls.AddRange(new Control[] { source, flip, ok, cancel });
-                form.AcceptButton = ok;
-                form.CancelButton = cancel;
-                form.Load += (s, e) => source.SelectedItem = scanner.SelectedPaperSource;
+                var source = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(10, 10), Width = 240 };
+                var flip = new CheckBox { Text = "Flip the sheets for a second pass", Checked = SelectedScanner.SelectedFeederFlip, Location = new Point(10, 40), Width = 240 };
+                source.Items.AddRange(new object[] { PaperSource.Flatbed, PaperSource.Feeder });
+                source.SelectedItem = SelectedScanner.SelectedPaperSource;
+                form.Controls.AddRange(new Control[] { source, flip,
+                    new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(90, 70) },
+                    new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(175, 70) } });
                 var result = form.ShowDialog();
                 if (result == DialogResult.OK)
                 {
-                    scanner.SelectedPaperSource = (PaperSource)source.SelectedItem;
-                    scanner.SelectedFeederFlip = flip.Checked;
+                    SelectedScanner.SelectedPaperSource = (PaperSource)source.SelectedItem;
+                    SelectedScanner.SelectedFeederFlip = flip.Checked;
                 }
                 return result;
             }
@@ -103,7 +95,7 @@ namespace SolidFramework.Imaging
 
     public class Image : IDisposable
     {
-        private readonly System.Drawing.Image bitmap;
+        private readonly Bitmap bitmap;
 
         private Image(string path)
         {
@@ -117,24 +109,11 @@ namespace SolidFramework.Imaging
         {
             get
             {
-                const int orientationTag = 0x0112;
-                if (!bitmap.PropertyIdList.Contains(orientationTag))
-                {
-                    return 0;
-                }
-                switch (bitmap.GetPropertyItem(orientationTag).Value[0])
-                {
-                    case 6: return 90;
-                    case 3: return 180;
-                    case 8: return -90;
-                    default: return 0;
-                }
+                var orientation = bitmap.PropertyIdList.Contains(0x0112) ? bitmap.GetPropertyItem(0x0112).Value[0] : 1;
+                return orientation == 6 ? 90 : orientation == 3 ? 180 : orientation == 8 ? -90 : 0;
             }
         }
 
-        public void Dispose()
-        {
-            bitmap.Dispose();
-        }
+        public void Dispose() => bitmap.Dispose();
     }
 }

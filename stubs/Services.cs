@@ -9,7 +9,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Security;
-using System.Text;
 using System.Threading;
 using SolidFramework.Converters.Plumbing;
 using SolidFramework.Services.Plumbing;
@@ -127,7 +126,7 @@ namespace SolidFramework.Services
                 }
                 else
                 {
-                    File.WriteAllText(output, Rtf(pages, watermark), Encoding.ASCII);
+                    File.WriteAllText(output, Rtf(pages, watermark));
                 }
                 OutputPaths = new[] { output };
                 Status = JobStatus.Okay;
@@ -142,43 +141,41 @@ namespace SolidFramework.Services
             }
         }
 
+        /// <summary>The image's size in points, taken at 96 dots per inch.</summary>
         private static Size PointSize(byte[] image)
         {
-            using (var bitmap = new Bitmap(new MemoryStream(image)))
-            {
-                return new Size((int)(bitmap.Width * 72 / bitmap.HorizontalResolution), (int)(bitmap.Height * 72 / bitmap.VerticalResolution));
-            }
+            var size = Image.FromStream(new MemoryStream(image)).Size;
+            return new Size(size.Width * 3 / 4, size.Height * 3 / 4);
         }
 
         private static void WriteDocx(string path, List<string> pages, byte[] watermark)
         {
-            const string relationships = "http://schemas.openxmlformats.org/package/2006/relationships";
-            const string officeRelationships = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
-            var body = new StringBuilder();
-            if (watermark != null)
+            const string relationships = "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"r\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/";
+            var size = watermark == null ? Size.Empty : PointSize(watermark);
+            var parts = new Dictionary<string, string>
             {
-                var size = PointSize(watermark);
-                body.Append($"<w:p><w:r><w:pict><v:shape style=\"width:{size.Width}pt;height:{size.Height}pt\"><v:imagedata r:id=\"rIdW\"/></v:shape></w:pict></w:r></w:p>");
+                ["[Content_Types].xml"] = "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/>"
+                    + "<Default Extension=\"png\" ContentType=\"image/png\"/><Override PartName=\"/word/document.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.wordprocessingml.document.main+xml\"/></Types>",
+                ["_rels/.rels"] = relationships + "officeDocument\" Target=\"word/document.xml\"/></Relationships>",
+                ["word/_rels/document.xml.rels"] = relationships + "image\" Target=\"media/watermark.png\"/></Relationships>",
+                ["word/document.xml"] = "<w:document xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\" xmlns:v=\"urn:schemas-microsoft-com:vml\"><w:body>"
+                    + (watermark == null ? "" : $"<w:p><w:r><w:pict><v:shape style=\"width:{size.Width}pt;height:{size.Height}pt\"><v:imagedata r:id=\"r\"/></v:shape></w:pict></w:r></w:p>")
+                    + string.Join("<w:p><w:r><w:br w:type=\"page\"/></w:r></w:p>", pages.Select(text => "<w:p><w:r><w:t>" + SecurityElement.Escape(text) + "</w:t></w:r></w:p>"))
+                    + "</w:body></w:document>",
+            };
+            if (watermark == null)
+            {
+                parts.Remove("word/_rels/document.xml.rels");
             }
-            body.Append(string.Join("<w:p><w:r><w:br w:type=\"page\"/></w:r></w:p>", pages.Select(text => "<w:p><w:r><w:t>" + SecurityElement.Escape(text) + "</w:t></w:r></w:p>")));
             using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
             {
-                Action<string, string> add = (name, text) =>
+                foreach (var part in parts)
                 {
-                    using (var writer = new StreamWriter(zip.CreateEntry(name).Open()))
+                    using (var writer = new StreamWriter(zip.CreateEntry(part.Key).Open()))
                     {
-                        writer.Write("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>" + text);
+                        writer.Write(part.Value);
                     }
-                };
-                add("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\">"
-                    + "<Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/>"
-                    + "<Default Extension=\"xml\" ContentType=\"application/xml\"/><Default Extension=\"png\" ContentType=\"image/png\"/>"
-                    + "<Override PartName=\"/word/document.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.wordprocessingml.document.main+xml\"/></Types>");
-                add("_rels/.rels", $"<Relationships xmlns=\"{relationships}\"><Relationship Id=\"rId1\" Type=\"{officeRelationships}/officeDocument\" Target=\"word/document.xml\"/></Relationships>");
-                add("word/_rels/document.xml.rels", $"<Relationships xmlns=\"{relationships}\">"
-                    + (watermark == null ? "" : $"<Relationship Id=\"rIdW\" Type=\"{officeRelationships}/image\" Target=\"media/watermark.png\"/>") + "</Relationships>");
-                add("word/document.xml", $"<w:document xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\" xmlns:r=\"{officeRelationships}\""
-                    + $" xmlns:v=\"urn:schemas-microsoft-com:vml\"><w:body>{body}</w:body></w:document>");
+                }
                 if (watermark != null)
                 {
                     using (var stream = zip.CreateEntry("word/media/watermark.png").Open())
@@ -191,16 +188,11 @@ namespace SolidFramework.Services
 
         private static string Rtf(List<string> pages, byte[] watermark)
         {
-            var rtf = new StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl{\f0 Times New Roman;}}");
-            if (watermark != null)
-            {
-                var size = PointSize(watermark);
-                rtf.Append($@"{{\pict\pngblip\picwgoal{size.Width * 20}\pichgoal{size.Height * 20} ")
-                    .Append(string.Concat(watermark.Select(b => b.ToString("x2")))).Append(@"}\par ");
-            }
-            rtf.Append(string.Join(@"\page ", pages.Select(text =>
-                string.Concat(text.Select(c => c == '\\' || c == '{' || c == '}' ? "\\" + c : c > 127 ? $@"\u{(short)c}?" : c.ToString())) + @"\par ")));
-            return rtf.Append("}").ToString();
+            var size = watermark == null ? Size.Empty : PointSize(watermark);
+            return @"{\rtf1\ansi\deff0{\fonttbl{\f0 Times New Roman;}}"
+                + (watermark == null ? "" : $@"{{\pict\pngblip\picwgoal{size.Width * 20}\pichgoal{size.Height * 20} {string.Concat(watermark.Select(b => b.ToString("x2")))}}}\par ")
+                + string.Join(@"\page ", pages.Select(text => string.Concat(text.Select(c => c == '\\' || c == '{' || c == '}' ? "\\" + c : c > 127 ? $@"\u{(short)c}?" : c.ToString())) + @"\par "))
+                + "}";
         }
 
         /// <summary>Removes the temporary output.</summary>

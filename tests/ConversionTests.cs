@@ -25,7 +25,7 @@ namespace SolidDocuments.Tests
         {
             Ui.Run(ui =>
             {
-                ui.Call("OpenThumbnailsFile", Data.Pdf(ui.Folder, "two.pdf", "first", "second"), 0, true);
+                ui.Open(ui.Pdf("first", "second"));
                 var docx = Path.Combine(ui.Folder, "out.docx");
                 var rtf = Path.Combine(ui.Folder, "out.rtf");
                 ui.Click("toolStripSavetoWord", Ui.File(docx));
@@ -40,7 +40,7 @@ namespace SolidDocuments.Tests
         {
             Ui.Run(ui =>
             {
-                ui.Call("OpenThumbnailsFile", Data.Pdf(ui.Folder, "one.pdf", "first"), 0, true);
+                ui.Open(ui.Pdf("first"));
                 ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("Cancel"));
                 var docx = Path.Combine(ui.Folder, "out.docx");
                 ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("OK"), Ui.File(docx));
@@ -54,7 +54,7 @@ namespace SolidDocuments.Tests
             var target = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".docx");
             Ui.Run(ui =>
             {
-                ui.Call("OpenThumbnailsFile", Data.Pdf(ui.Folder, "one.pdf", "first"), 0, true);
+                ui.Open(ui.Pdf("first"));
                 ui.Click("toolStripSavetoWord");
                 Assert.False(ui.Form.Visible);
             }, OfficeCalledType.Word, target);
@@ -66,8 +66,8 @@ namespace SolidDocuments.Tests
         {
             Ui.Run(ui =>
             {
-                ui.Call("OpenThumbnailsFile", Data.Pdf(ui.Folder, "long.pdf", Enumerable.Repeat("page", 600).ToArray()), 0, true);
-                var target = Data.Image(ui.Folder, "old.docx", 1, 1);
+                ui.Open(ui.Pdf(Enumerable.Repeat("page", 600).ToArray()));
+                var target = ui.Image(1, 1, 0, "old.docx");
                 var before = File.ReadAllBytes(target);
                 OptionsStorage.Current.OverwriteFile = true;
                 ui.Click("toolStripSavetoWord", Ui.File(target), Ui.Press("Cancel"));

@@ -33,7 +33,7 @@ namespace SolidDocuments.Tests
                 Assert.Equal(new[] { "Layout", "Layout", "TextRecovery", "Saving", "Scanning" }, panels[1]);
                 ui.Start();
                 Assert.Equal(WordDocumentType.Rtf, OptionsStorage.Current.WordDocType);
-                ui.Call("OpenThumbnailsFile", Data.Pdf(ui.Folder, "one.pdf", "first"), 0, true);
+                ui.Open(ui.Pdf("first"));
                 string filter = null;
                 ui.Click("toolStripSavetoWord", dialog =>
                 {

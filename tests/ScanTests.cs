@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using SolidFramework.Forms;
 using SolidFramework.Imaging;
 using Xunit;
 
@@ -13,16 +12,13 @@ namespace SolidDocuments.Tests
         /// <summary>A scanner folder of two sheets, the second turned by its EXIF orientation, fed all at once.</summary>
         private static Scanner Sheets(Ui ui)
         {
-            var folder = Directory.CreateDirectory(Path.Combine(ui.Folder, "sheets")).FullName;
-            Data.Image(folder, "a.png", 40, 20);
-            Data.Image(folder, "b.jpg", 20, 40, 6);
-            Environment.SetEnvironmentVariable("SCANNER_FOLDER", folder);
+            Environment.SetEnvironmentVariable("SCANNER_FOLDER", Directory.CreateDirectory(Path.Combine(ui.Folder, "sheets")).FullName);
+            ui.Image(40, 20, 0, "sheets/a.png");
+            ui.Image(20, 40, 6, "sheets/b.jpg");
             var scanner = ui.Get<Scanners>("scanners").SelectedScanner;
             scanner.SelectedPaperSource = PaperSource.Feeder;
             return scanner;
         }
-
-        private static int[] Rotations(PagesModel model) => Enumerable.Range(0, model.Count).Select(i => model.GetPageHolder(i).ViewRotate).ToArray();
 
         [Fact]
         public void WordTabSheetsGoInAtTheSelectedPageElseAtTheEndAndTheirFilesAreRemoved()
@@ -30,14 +26,13 @@ namespace SolidDocuments.Tests
             Ui.Run(ui =>
             {
                 Sheets(ui);
-                var view = ui.Get<ThumbnailsView>("thumbnailsView");
                 var temporary = Directory.GetFiles(Path.GetTempPath()).Length;
-                ui.Call("OpenThumbnailsFile", Data.Pdf(ui.Folder, "one.pdf", "first"), 0, true);
-                view.Model.GetPageHolder(0).ViewRotate = 90;
+                ui.Open(ui.Pdf("first"));
+                ui.View.Model.GetPageHolder(0).ViewRotate = 90;
                 ui.Click("ToolStripSplitButtonScan");
-                view.Items[0].Selected = true;
+                ui.View.Items[0].Selected = true;
                 ui.Click("ToolStripSplitButtonScan");
-                Assert.Equal(new[] { 0, 0, 90, 0, 0 }, Rotations(view.Model));
+                Assert.Equal(new[] { 0, 0, 90, 0, 0 }, Ui.Rotations(ui.View.Model));
                 Assert.Equal(temporary, Directory.GetFiles(Path.GetTempPath()).Length);
             });
         }
@@ -49,12 +44,11 @@ namespace SolidDocuments.Tests
             {
                 Sheets(ui);
                 ui.Get<TabControl>("ribbonControlAdv1").SelectedIndex = 1;
-                var viewer = ui.Get<PdfViewer>("pdfViewer1");
                 ui.Click("toolStripSplitButtonStartScan");
-                viewer.Thumbnails.SelectedItems.Clear();
-                viewer.Thumbnails.Items[0].Selected = true;
+                ui.Viewer.Thumbnails.SelectedItems.Clear();
+                ui.Viewer.Thumbnails.Items[0].Selected = true;
                 ui.Click("toolStripSplitButtonStartScan");
-                Assert.Equal(new[] { 0, 0, 90, 90 }, Rotations(viewer.Model));
+                Assert.Equal(new[] { 0, 0, 90, 90 }, Ui.Rotations(ui.Viewer.Model));
             });
         }
 
@@ -64,18 +58,17 @@ namespace SolidDocuments.Tests
             Ui.Run(ui =>
             {
                 var scanner = Sheets(ui);
-                var model = ui.Get<ThumbnailsView>("thumbnailsView").Model;
                 ui.Click("ToolStripMenuItemScanWithOptions", Ui.Press("Cancel"));
                 ui.Click("ToolStripScanToWord", Ui.Press("Cancel"));
                 ui.Click("ToolStripScan", Ui.Press("Cancel"));
-                Assert.Equal(0, model.Count);
+                Assert.Equal(0, ui.View.Model.Count);
                 ui.Click("scanWithOptionsToolStripMenuItem", dialog =>
                 {
                     Ui.All(dialog).OfType<ComboBox>().Single().SelectedItem = PaperSource.Flatbed;
                     Ui.Press("OK")(dialog);
                 });
                 Assert.Equal(PaperSource.Flatbed, scanner.SelectedPaperSource);
-                Assert.Equal(1, model.Count);
+                Assert.Equal(1, ui.View.Model.Count);
             });
         }
 
@@ -86,7 +79,7 @@ namespace SolidDocuments.Tests
             {
                 Sheets(ui).SelectedFeederFlip = true;
                 ui.Click("ToolStripSplitButtonScan", Ui.Press("OK"));
-                Assert.Equal(4, ui.Get<ThumbnailsView>("thumbnailsView").Model.Count);
+                Assert.Equal(4, ui.View.Model.Count);
             });
         }
 

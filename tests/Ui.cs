@@ -1,97 +1,73 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
 using SolidDocuments.App;
 using SolidDocuments.App.Options;
 using SolidDocuments.Program;
+using SolidFramework.Forms;
+using UglyToad.PdfPig.Content;
+using UglyToad.PdfPig.Core;
+using UglyToad.PdfPig.Fonts.Standard14Fonts;
+using UglyToad.PdfPig.Writer;
 using Xunit;
+using Application = System.Windows.Forms.Application;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SolidDocuments.Tests
 {
-    /// <summary>Starts the main window as the program does, in a fresh user folder, and works it.</summary>
+    /// <summary>Starts the main window as the program does, in a user folder of its own, and works it.</summary>
     public class Ui : IDisposable
     {
         public readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
         public MainForm Form;
         private readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
-        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
         private readonly List<Form> answered = new List<Form>();
+        private readonly Timer timer = new Timer { Interval = 100, Enabled = true };
         private Form seen;
         private int idle;
-        public string Unexpected;
+        private object failure;
 
-        public static Exception Error;
-        private static readonly BlockingCollection<Action> tests = new BlockingCollection<Action>();
-
-        static Ui()
+        private Ui(OfficeCalledType type, string officeFileName)
         {
-            System.Windows.Forms.Application.ThreadException += (s, e) => Error = e.Exception;
-            // Every window lives on this one thread, as in the program.
-            new Thread(() =>
-            {
-                foreach (var test in tests.GetConsumingEnumerable())
-                {
-                    test();
-                }
-            }) { IsBackground = true }.Start();
-        }
-
-        /// <summary>Runs a test on the window thread with a main window of its own.</summary>
-        public static void Run(Action<Ui> test, OfficeCalledType type = OfficeCalledType.None, string officeFileName = null)
-        {
-            ExceptionDispatchInfo error = null;
-            var done = new ManualResetEventSlim();
-            tests.Add(() =>
-            {
-                try
-                {
-                    using (var ui = new Ui(type, officeFileName))
-                    {
-                        test(ui);
-                    }
-                }
-                catch (Exception e)
-                {
-                    error = ExceptionDispatchInfo.Capture(e);
-                }
-                done.Set();
-            });
-            done.Wait();
-            error?.Throw();
-        }
-
-        private Ui(OfficeCalledType type = OfficeCalledType.None, string officeFileName = null)
-        {
+            Application.ThreadException += (s, e) => failure = failure ?? e.Exception;
             Start(type, officeFileName);
+            // A dialog is answered once seen on two ticks, when it has settled, and after the tick, as an
+            // answer may open a dialog of its own. A dialog that no step answers is closed, and fails the test.
             timer.Tick += (s, e) =>
             {
-                var dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
-                // A dialog is answered once it was seen on two ticks, when it has settled.
+                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
                 if (dialog != null && dialog == seen && answers.Count > 0)
                 {
                     answered.Add(dialog);
                     idle = 0;
-                    // Answered after this tick, as an answer may open a dialog of its own.
                     var answer = answers.Dequeue();
                     dialog.BeginInvoke(new Action(() => answer(dialog)));
                 }
                 else if (dialog != null && answers.Count == 0 && ++idle > 30)
                 {
-                    // A dialog that no test step answers is closed, and fails the test.
-                    Unexpected = dialog.Text;
+                    failure = failure ?? dialog.Text;
                     dialog.Close();
                 }
                 seen = dialog;
             };
-            timer.Start();
+        }
+
+        public ThumbnailsView View => Get<ThumbnailsView>("thumbnailsView");
+
+        public PdfViewer Viewer => Get<PdfViewer>("pdfViewer1");
+
+        public static void Run(Action<Ui> test, OfficeCalledType type = OfficeCalledType.None, string officeFileName = null)
+        {
+            using (var ui = new Ui(type, officeFileName))
+            {
+                test(ui);
+            }
         }
 
         public void Start(OfficeCalledType type = OfficeCalledType.None, string officeFileName = null)
@@ -102,24 +78,24 @@ namespace SolidDocuments.Tests
             AppDataStorage.Load(app.UserPath);
             Form = new MainForm(app, type, officeFileName);
             Form.Show();
-            Pump();
+            Pump(100);
         }
 
-        public static void Pump(int milliseconds = 100)
+        public static void Pump(int milliseconds)
         {
-            var end = DateTime.Now.AddMilliseconds(milliseconds);
-            do
+            for (var end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end;)
             {
-                System.Windows.Forms.Application.DoEvents();
+                Application.DoEvents();
             }
-            while (DateTime.Now < end);
         }
 
         public T Get<T>(string name) => (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
 
         public object Call(string name, params object[] args) => typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, args);
 
-        /// <summary>Clicks a ribbon item or a group's launcher, answering the dialogs that it opens in turn.</summary>
+        public void Open(string path) => Call("OpenThumbnailsFile", path, View.Model.Count, true);
+
+        /// <summary>Clicks a ribbon item, or a group's launcher (its first item).</summary>
         public void Click(string name, params Action<Form>[] dialogs)
         {
             var item = Get<object>(name) as ToolStripItem ?? Get<ToolStrip>(name).Items[0];
@@ -129,38 +105,57 @@ namespace SolidDocuments.Tests
         /// <summary>Does a step, answering the dialogs that it opens in turn.</summary>
         public void Do(Action step, params Action<Form>[] dialogs)
         {
-            foreach (var dialog in dialogs)
-            {
-                answers.Enqueue(dialog);
-            }
+            dialogs.ToList().ForEach(answers.Enqueue);
             step();
-            var end = DateTime.Now.AddSeconds(20);
-            while (answers.Count > 0 && DateTime.Now < end)
+            for (var end = DateTime.Now.AddSeconds(20); answers.Count > 0 && DateTime.Now < end;)
             {
-                Pump();
+                Pump(100);
             }
             Pump(300);
             Assert.Empty(answers);
         }
 
-        public static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        public static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => All(c).Prepend(c));
+
+        public static Action<Form> Press(string text) => dialog => All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
 
         /// <summary>Answers a file dialog with a path.</summary>
         public static Action<Form> File(string path) => dialog =>
         {
             All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-            All(dialog).OfType<Button>().First(b => new[] { "Save", "Open" }.Contains(b.Text.Replace("&", ""))).PerformClick();
+            All(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
         };
 
-        /// <summary>Presses a dialog's button.</summary>
-        public static Action<Form> Press(string text) => dialog => All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
+        public static int[] Rotations(PagesModel model) => Enumerable.Range(0, model.Count).Select(i => model.GetPageHolder(i).ViewRotate).ToArray();
+
+        public string Pdf(params string[] pages)
+        {
+            var builder = new PdfDocumentBuilder();
+            var font = builder.AddStandard14Font(Standard14Font.Helvetica);
+            pages.ToList().ForEach(text => builder.AddPage(PageSize.A4).AddText(text, 12, new PdfPoint(50, 700), font));
+            var path = Path.Combine(Folder, Guid.NewGuid() + ".pdf");
+            System.IO.File.WriteAllBytes(path, builder.Build());
+            return path;
+        }
+
+        /// <summary>A PNG image, or a JPEG with an EXIF orientation in an APP1 segment after the start marker.</summary>
+        public string Image(int width, int height, byte orientation = 0, string name = null)
+        {
+            var path = Path.Combine(Folder, name ?? Guid.NewGuid() + (orientation == 0 ? ".png" : ".jpg"));
+            var stream = new MemoryStream();
+            new Bitmap(width, height).Save(stream, orientation == 0 ? ImageFormat.Png : ImageFormat.Jpeg);
+            var bytes = stream.ToArray().ToList();
+            bytes.InsertRange(2, orientation == 0 ? new byte[0] : new byte[] { 0xFF, 0xE1, 0, 34, 69, 120, 105, 102, 0, 0, 73, 73, 42, 0, 8, 0, 0, 0,
+                1, 0, 0x12, 0x01, 3, 0, 1, 0, 0, 0, orientation, 0, 0, 0, 0, 0, 0, 0 });
+            System.IO.File.WriteAllBytes(path, bytes.ToArray());
+            return path;
+        }
 
         public void Dispose()
         {
-            Assert.Null(Interlocked.Exchange(ref Error, null));
-            Assert.Null(Unexpected);
             timer.Dispose();
             Form.Dispose();
+            Assert.Null(failure);
         }
     }
 }
