@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SolidFramework.Forms;
@@ -23,54 +24,60 @@ namespace SolidDocuments.Program
         private Button surrogateHelpButton, surrogateConvertOptionsLauncherButton, surrogateConvertToWordOptionsLauncherButton,
             surrogateScanToPDFOptionsLauncherButton, surrogateScanToWordOptionsLauncherButton;
 
+        private static ToolStripEx Group(string text, int width, EventHandler launcherClick, params ToolStripItem[] items)
+        {
+            var group = new ToolStripEx { Text = text, Width = width, ShowLauncher = launcherClick != null };
+            group.Items.AddRange(items);
+            group.LauncherClick += launcherClick;
+            return group;
+        }
+
+        private static ToolStripSplitButton SplitButton(string text, EventHandler buttonClick, ToolStripMenuItem item)
+        {
+            var button = new ToolStripSplitButton(text, null, item);
+            button.ButtonClick += buttonClick;
+            return button;
+        }
+
+        private static Button Surrogate(EventHandler click)
+        {
+            var button = new Button { Size = Size.Empty };
+            button.Click += click;
+            return button;
+        }
+
         private void InitializeComponent()
         {
             SuspendLayout();
-            ToolStripSplitButtonScan = new ToolStripSplitButton("Scan", null, ToolStripMenuItemScanWithOptions = new ToolStripMenuItem("Scan with options...", null, ToolStripMenuItemScanWithOptions_Click));
-            ToolStripSplitButtonScan.ButtonClick += ToolStripSplitButtonScan_ButtonClick;
+            ToolStripSplitButtonScan = SplitButton("Scan", ToolStripSplitButtonScan_ButtonClick,
+                ToolStripMenuItemScanWithOptions = new ToolStripMenuItem("Scan with options...", null, ToolStripMenuItemScanWithOptions_Click));
             ToolStripComboBoxScanners = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
             ToolStripComboBoxScanners.SelectedIndexChanged += ToolStripComboBoxScanners_SelectedIndexChanged;
-            ToolStripScanToWord = new ToolStripEx { Text = "Scan", ShowLauncher = true };
-            ToolStripScanToWord.Items.AddRange(new ToolStripItem[] { ToolStripSplitButtonScan, ToolStripComboBoxScanners });
-            ToolStripScanToWord.LauncherClick += ToolStripScanToWord_LauncherClick;
+            ToolStripScanToWord = Group("Scan", 200, ToolStripScanToWord_LauncherClick, ToolStripSplitButtonScan, ToolStripComboBoxScanners);
+            toolStripImport = Group("Import", 110, null,
+                toolStripButtonImportPDF = new ToolStripButton("Import PDF", null, toolStripButtonImportPDF_Click),
+                toolStripButtonImportImage = new ToolStripButton("Import image", null, toolStripButtonImportImage_Click));
+            toolStripEdit = Group("Edit", 130, null,
+                ToolStripButtonScanCopy = new ToolStripButton("Copy", null, ToolStripButtonScanCopy_Click),
+                ToolStripButtonScanCut = new ToolStripButton("Cut", null, ToolStripButtonScanCut_Click),
+                ToolStripButtonScanPaste = new ToolStripButton("Paste", null, ToolStripButtonScanPaste_Click) { Enabled = false },
+                ToolStripButtonScanSelectAll = new ToolStripButton("Select all", null, ToolStripButtonScanSelectAll_Click));
+            ToolStripScanConvert = Group("Save", 140, ToolStripScanConvert_LauncherClick,
+                toolStripSavetoWord = SplitButton("Save to Word", toolStripSavetoWord_Click,
+                    saveWithOptionsToolStripMenuItem = new ToolStripMenuItem("Save with options...", null, saveWithOptionsToolStripMenuItem_Click)),
+                toolStripButtonCancel = new ToolStripButton("Cancel", null, toolStripButtonCancel_Click));
 
-            toolStripButtonImportPDF = new ToolStripButton("Import PDF", null, toolStripButtonImportPDF_Click);
-            toolStripButtonImportImage = new ToolStripButton("Import image", null, toolStripButtonImportImage_Click);
-            toolStripImport = new ToolStripEx { Text = "Import", Width = 110 };
-            toolStripImport.Items.AddRange(new ToolStripItem[] { toolStripButtonImportPDF, toolStripButtonImportImage });
-
-            ToolStripButtonScanCopy = new ToolStripButton("Copy", null, ToolStripButtonScanCopy_Click);
-            ToolStripButtonScanCut = new ToolStripButton("Cut", null, ToolStripButtonScanCut_Click);
-            ToolStripButtonScanPaste = new ToolStripButton("Paste", null, ToolStripButtonScanPaste_Click) { Enabled = false };
-            ToolStripButtonScanSelectAll = new ToolStripButton("Select all", null, ToolStripButtonScanSelectAll_Click);
-            toolStripEdit = new ToolStripEx { Text = "Edit", Width = 130 };
-            toolStripEdit.Items.AddRange(new ToolStripItem[] { ToolStripButtonScanCopy, ToolStripButtonScanCut, ToolStripButtonScanPaste, ToolStripButtonScanSelectAll });
-
-            toolStripSavetoWord = new ToolStripSplitButton("Save to Word", null, saveWithOptionsToolStripMenuItem = new ToolStripMenuItem("Save with options...", null, saveWithOptionsToolStripMenuItem_Click));
-            toolStripSavetoWord.ButtonClick += toolStripSavetoWord_Click;
-            toolStripButtonCancel = new ToolStripButton("Cancel", null, toolStripButtonCancel_Click);
-            ToolStripScanConvert = new ToolStripEx { Text = "Save", Width = 140, ShowLauncher = true };
-            ToolStripScanConvert.Items.AddRange(new ToolStripItem[] { toolStripSavetoWord, toolStripButtonCancel });
-            ToolStripScanConvert.LauncherClick += ToolStripScanConvert_LauncherClick;
-
-            toolStripSplitButtonStartScan = new ToolStripSplitButton("Scan", null, scanWithOptionsToolStripMenuItem = new ToolStripMenuItem("Scan with options...", null, scanWithOptionsToolStripMenuItem_Click));
-            toolStripSplitButtonStartScan.ButtonClick += toolStripSplitButtonStartScan_ButtonClick;
+            toolStripSplitButtonStartScan = SplitButton("Scan", toolStripSplitButtonStartScan_ButtonClick,
+                scanWithOptionsToolStripMenuItem = new ToolStripMenuItem("Scan with options...", null, scanWithOptionsToolStripMenuItem_Click));
             toolStripScannersComboBox = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
             toolStripScannersComboBox.SelectedIndexChanged += toolStripScannersComboBox_SelectedIndexChanged;
-            ToolStripScan = new ToolStripEx { Text = "Scan", ShowLauncher = true };
-            ToolStripScan.Items.AddRange(new ToolStripItem[] { toolStripSplitButtonStartScan, toolStripScannersComboBox });
-            ToolStripScan.LauncherClick += ToolStripScan_LauncherClick;
-
-            ToolStripButtonSelectAll = new ToolStripButton("Select all", null, ToolStripButtonSelectAll_Click);
-            ToolStripConvert = new ToolStripEx { Text = "Convert", Width = 110, ShowLauncher = true };
-            ToolStripConvert.Items.Add(ToolStripButtonSelectAll);
-            ToolStripConvert.LauncherClick += ToolStripConvert_LauncherClick;
-
+            ToolStripScan = Group("Scan", 200, ToolStripScan_LauncherClick, toolStripSplitButtonStartScan, toolStripScannersComboBox);
+            ToolStripConvert = Group("Convert", 110, ToolStripConvert_LauncherClick,
+                ToolStripButtonSelectAll = new ToolStripButton("Select all", null, ToolStripButtonSelectAll_Click));
             // The rotate group moves to the selected tab, as it serves both workspaces.
-            ToolStripButtonRotateLeft = new ToolStripButton("Rotate left", null, ToolStripButtonRotateLeft_Click);
-            ToolStripButtonRotateRight = new ToolStripButton("Rotate right", null, ToolStripButtonRotateRight_Click);
-            toolStripRotate = new ToolStripEx { Text = "Rotate", Width = 100 };
-            toolStripRotate.Items.AddRange(new ToolStripItem[] { ToolStripButtonRotateLeft, ToolStripButtonRotateRight });
+            toolStripRotate = Group("Rotate", 100, null,
+                ToolStripButtonRotateLeft = new ToolStripButton("Rotate left", null, ToolStripButtonRotateLeft_Click),
+                ToolStripButtonRotateRight = new ToolStripButton("Rotate right", null, ToolStripButtonRotateRight_Click));
 
             // The group added last stands leftmost.
             ribbonTabWord = new ToolStripTabItem { Text = "Word" };
@@ -94,20 +101,13 @@ namespace SolidDocuments.Program
             dockControl.Controls.AddRange(new Control[] { startupControl, thumbnailsView, pdfViewer1 });
 
             // The surrogate buttons are empty, so that they are not seen, yet still able to PerformClick.
-            surrogateHelpButton = new Button { Size = Size.Empty };
-            surrogateHelpButton.Click += surrogateHelpButton_Click;
-            surrogateConvertOptionsLauncherButton = new Button { Size = Size.Empty };
-            surrogateConvertOptionsLauncherButton.Click += surrogateConvertOptionsLauncherButton_Click;
-            surrogateConvertToWordOptionsLauncherButton = new Button { Size = Size.Empty };
-            surrogateConvertToWordOptionsLauncherButton.Click += surrogateConvertToWordOptionsLauncherButton_Click;
-            surrogateScanToPDFOptionsLauncherButton = new Button { Size = Size.Empty };
-            surrogateScanToPDFOptionsLauncherButton.Click += surrogateScanToPDFOptionsLauncherButton_Click;
-            surrogateScanToWordOptionsLauncherButton = new Button { Size = Size.Empty };
-            surrogateScanToWordOptionsLauncherButton.Click += surrogateScanToWordOptionsLauncherButton_Click;
-
             ClientSize = new Size(900, 600);
-            Controls.AddRange(new Control[] { dockControl, ribbonControlAdv1, surrogateHelpButton, surrogateConvertOptionsLauncherButton,
-                surrogateConvertToWordOptionsLauncherButton, surrogateScanToPDFOptionsLauncherButton, surrogateScanToWordOptionsLauncherButton });
+            Controls.AddRange(new Control[] { dockControl, ribbonControlAdv1,
+                surrogateHelpButton = Surrogate(surrogateHelpButton_Click),
+                surrogateConvertOptionsLauncherButton = Surrogate(surrogateConvertOptionsLauncherButton_Click),
+                surrogateConvertToWordOptionsLauncherButton = Surrogate(surrogateConvertToWordOptionsLauncherButton_Click),
+                surrogateScanToPDFOptionsLauncherButton = Surrogate(surrogateScanToPDFOptionsLauncherButton_Click),
+                surrogateScanToWordOptionsLauncherButton = Surrogate(surrogateScanToWordOptionsLauncherButton_Click) });
             HelpButton = true;
             Text = Properties.Resources.AppTitle;
             HelpButtonClicked += MainForm_HelpButtonClicked;

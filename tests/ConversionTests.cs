@@ -3,6 +3,8 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
 using SolidDocuments.App;
 using SolidDocuments.App.Options;
 using Xunit;
@@ -25,7 +27,7 @@ namespace SolidDocuments.Tests
         {
             Ui.Run(ui =>
             {
-                ui.Open(ui.Pdf("first", "second"));
+                ui.Open(ui.Data("two.pdf"));
                 var docx = Path.Combine(ui.Folder, "out.docx");
                 var rtf = Path.Combine(ui.Folder, "out.rtf");
                 ui.Click("toolStripSavetoWord", Ui.File(docx));
@@ -40,7 +42,7 @@ namespace SolidDocuments.Tests
         {
             Ui.Run(ui =>
             {
-                ui.Open(ui.Pdf("first"));
+                ui.Open(ui.Data("two.pdf"));
                 ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("Cancel"));
                 var docx = Path.Combine(ui.Folder, "out.docx");
                 ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("OK"), Ui.File(docx));
@@ -54,7 +56,7 @@ namespace SolidDocuments.Tests
             var target = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".docx");
             Ui.Run(ui =>
             {
-                ui.Open(ui.Pdf("first"));
+                ui.Open(ui.Data("two.pdf"));
                 ui.Click("toolStripSavetoWord");
                 Assert.False(ui.Form.Visible);
             }, OfficeCalledType.Word, target);
@@ -66,8 +68,12 @@ namespace SolidDocuments.Tests
         {
             Ui.Run(ui =>
             {
-                ui.Open(ui.Pdf(Enumerable.Repeat("page", 600).ToArray()));
-                var target = ui.Image(1, 1, 0, "old.docx");
+                var two = PdfReader.Open(ui.Data("two.pdf"), PdfDocumentOpenMode.Import);
+                var pdf = new PdfDocument();
+                Enumerable.Range(0, 600).ToList().ForEach(i => pdf.AddPage(two.Pages[i % 2]));
+                pdf.Save(Path.Combine(ui.Folder, "long.pdf"));
+                ui.Open(Path.Combine(ui.Folder, "long.pdf"));
+                var target = ui.Data("a.png", "old.docx");
                 var before = File.ReadAllBytes(target);
                 OptionsStorage.Current.OverwriteFile = true;
                 ui.Click("toolStripSavetoWord", Ui.File(target), Ui.Press("Cancel"));

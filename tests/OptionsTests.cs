@@ -33,7 +33,7 @@ namespace SolidDocuments.Tests
                 Assert.Equal(new[] { "Layout", "Layout", "TextRecovery", "Saving", "Scanning" }, panels[1]);
                 ui.Start();
                 Assert.Equal(WordDocumentType.Rtf, OptionsStorage.Current.WordDocType);
-                ui.Open(ui.Pdf("first"));
+                ui.Open(ui.Data("two.pdf"));
                 string filter = null;
                 ui.Click("toolStripSavetoWord", dialog =>
                 {

@@ -21,30 +21,21 @@ namespace SolidDocuments.Tests
         }
 
         [Fact]
-        public void ImportAddsTheFilesPagesAndCancelChangesNothing()
+        public void ImportAndDropAddTheFilesPagesButCancelAndDisabledCommandsDoNot()
         {
             Ui.Run(ui =>
             {
-                ui.Click("toolStripButtonImportPDF", Ui.File(ui.Pdf("first", "second")));
-                ui.Click("toolStripButtonImportImage", Ui.File(ui.Image(40, 20)));
+                ui.Click("toolStripButtonImportPDF", Ui.File(ui.Data("two.pdf")));
                 ui.Click("toolStripButtonImportImage", Ui.Press("Cancel"));
-                Assert.Equal(3, ui.View.Model.Count);
                 Assert.Equal(ui.Folder, ui.Get<string>("lastImportFolder"));
-            });
-        }
-
-        [Fact]
-        public void DroppedFilesAreImportedExceptWhileCommandsAreDisabled()
-        {
-            Ui.Run(ui =>
-            {
-                var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { ui.Image(40, 20) }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+                var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { ui.Data("a.png") }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
                 ui.Call("DisableCommands");
                 ui.Call("MainForm_DragDrop", ui.Form, drop);
                 ui.Call("EnableCommands");
-                Assert.Equal(0, ui.View.Model.Count);
+                Assert.Equal(2, ui.View.Model.Count);
                 ui.Call("MainForm_DragDrop", ui.Form, drop);
-                Assert.Equal(1, ui.View.Model.Count);
+                ui.Click("toolStripButtonImportImage", Ui.File(ui.Data("a.png")));
+                Assert.Equal(4, ui.View.Model.Count);
             });
         }
 
@@ -54,7 +45,7 @@ namespace SolidDocuments.Tests
             Ui.Run(ui =>
             {
                 var paste = ui.Get<ToolStripButton>("ToolStripButtonScanPaste");
-                ui.Open(ui.Pdf("first", "second"));
+                ui.Open(ui.Data("two.pdf"));
                 ui.View.Model.GetPageHolder(1).ViewRotate = 90;
                 ui.View.Items[1].Selected = true;
                 Assert.False(paste.Enabled);
@@ -67,12 +58,12 @@ namespace SolidDocuments.Tests
         }
 
         [Fact]
-        public void RotatedPagesAreSavedInOrderWithTheirRotation()
+        public void SelectAllAndRotateServeBothWorkspacesAndPagesAreSavedInOrderWithTheirRotation()
         {
             Ui.Run(ui =>
             {
-                ui.Open(ui.Pdf("first", "second"));
-                ui.Open(ui.Image(40, 20));
+                ui.Open(ui.Data("two.pdf"));
+                ui.Open(ui.Data("a.png"));
                 ui.Click("ToolStripButtonScanSelectAll");
                 ui.Click("ToolStripButtonRotateRight");
                 ui.View.Items[0].Selected = false;
@@ -81,19 +72,11 @@ namespace SolidDocuments.Tests
                 ui.Click("toolStripSavetoWord", Ui.File(target));
                 Assert.Equal(new[] { 90, 180, 180 }, PdfReader.Open(target, PdfDocumentOpenMode.Import).Pages.Cast<PdfSharp.Pdf.PdfPage>().Select(p => p.Rotate));
                 Assert.Equal(new[] { "first", "second", "" }, UglyToad.PdfPig.PdfDocument.Open(target).GetPages().Select(p => p.Text));
-            });
-        }
-
-        [Fact]
-        public void SelectAllAndRotateServeThePdfViewer()
-        {
-            Ui.Run(ui =>
-            {
                 ui.Get<TabControl>("ribbonControlAdv1").SelectedIndex = 1;
-                ui.Viewer.InsertFile(0, ui.Pdf("first", "second"), false);
+                ui.Viewer.InsertFile(0, target, false);
                 ui.Click("ToolStripButtonSelectAll");
                 ui.Click("ToolStripButtonRotateLeft");
-                Assert.Equal(new[] { 270, 270 }, Ui.Rotations(ui.Viewer.Model));
+                Assert.Equal(new[] { 270, 270, 270 }, Ui.Rotations(ui.Viewer.Model));
             });
         }
 
@@ -111,32 +94,23 @@ namespace SolidDocuments.Tests
         }
 
         [Fact]
-        public void OverwritePromptFollowsTheOverwriteOption()
+        public void SavingPromptsPerTheOverwriteOptionAndClosingWithUnsavedPagesAsksToSave()
         {
             Ui.Run(ui =>
             {
-                ui.Open(ui.Image(40, 20));
-                var target = ui.Image(1, 1, 0, "old.pdf");
+                ui.Open(ui.Data("a.png"));
+                var target = ui.Data("a.png", "old.pdf");
                 ui.Click("toolStripSavetoWord", Ui.File(target), Ui.Press("OK"));
                 Assert.StartsWith("%PDF", File.ReadAllText(target));
                 OptionsStorage.Current.OverwriteFile = true;
-                ui.Click("toolStripSavetoWord", Ui.File(target));
-            });
-        }
-
-        [Fact]
-        public void ClosingWithUnsavedPagesAsksToSave()
-        {
-            Ui.Run(ui =>
-            {
-                ui.Open(ui.Image(40, 20));
+                ui.Open(ui.Data("a.png"));
                 ui.Click("toolStripButtonCancel", Ui.Press("Cancel"));
                 Assert.True(ui.Form.Visible);
-                var target = Path.Combine(ui.Folder, "kept.pdf");
                 ui.Click("toolStripButtonCancel", Ui.Press("Yes"), Ui.File(target));
-                Assert.True(File.Exists(target) && !ui.Form.Visible);
+                Assert.Equal(2, PdfReader.Open(target, PdfDocumentOpenMode.Import).PageCount);
+                Assert.False(ui.Form.Visible);
                 ui.Start();
-                ui.Open(ui.Image(40, 20));
+                ui.Open(ui.Data("a.png"));
                 ui.Click("toolStripButtonCancel", Ui.Press("No"));
                 Assert.False(ui.Form.Visible);
             });

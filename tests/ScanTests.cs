@@ -9,12 +9,12 @@ namespace SolidDocuments.Tests
 {
     public class ScanTests
     {
-        /// <summary>A scanner folder of two sheets, the second turned by its EXIF orientation, fed all at once.</summary>
+        // Two sheets, the second turned by its EXIF orientation, fed all at once.
         private static Scanner Sheets(Ui ui)
         {
             Environment.SetEnvironmentVariable("SCANNER_FOLDER", Directory.CreateDirectory(Path.Combine(ui.Folder, "sheets")).FullName);
-            ui.Image(40, 20, 0, "sheets/a.png");
-            ui.Image(20, 40, 6, "sheets/b.jpg");
+            ui.Data("a.png", "sheets/a.png");
+            ui.Data("b.jpg", "sheets/b.jpg");
             var scanner = ui.Get<Scanners>("scanners").SelectedScanner;
             scanner.SelectedPaperSource = PaperSource.Feeder;
             return scanner;
@@ -27,12 +27,12 @@ namespace SolidDocuments.Tests
             {
                 Sheets(ui);
                 var temporary = Directory.GetFiles(Path.GetTempPath()).Length;
-                ui.Open(ui.Pdf("first"));
+                ui.Open(ui.Data("two.pdf"));
                 ui.View.Model.GetPageHolder(0).ViewRotate = 90;
                 ui.Click("ToolStripSplitButtonScan");
                 ui.View.Items[0].Selected = true;
                 ui.Click("ToolStripSplitButtonScan");
-                Assert.Equal(new[] { 0, 0, 90, 0, 0 }, Ui.Rotations(ui.View.Model));
+                Assert.Equal(new[] { 0, 0, 90, 0, 0, 0 }, Ui.Rotations(ui.View.Model));
                 Assert.Equal(temporary, Directory.GetFiles(Path.GetTempPath()).Length);
             });
         }
@@ -73,23 +73,15 @@ namespace SolidDocuments.Tests
         }
 
         [Fact]
-        public void FeederFlipScansASecondPass()
+        public void FeederFlipScansASecondPassAndAFailedScanShowsTheError()
         {
             Ui.Run(ui =>
             {
                 Sheets(ui).SelectedFeederFlip = true;
                 ui.Click("ToolStripSplitButtonScan", Ui.Press("OK"));
                 Assert.Equal(4, ui.View.Model.Count);
-            });
-        }
-
-        [Fact]
-        public void AFailedScanShowsTheScannerError()
-        {
-            Ui.Run(ui =>
-            {
                 Environment.SetEnvironmentVariable("SCANNER_FOLDER", ui.Folder);
-                ui.Click("ToolStripSplitButtonScan", Ui.Press("OK"));
+                ui.Click("ToolStripSplitButtonScan", Ui.Press("OK"), Ui.Press("Cancel"));
                 Assert.StartsWith("No sheet", ui.Get<Scanners>("scanners").LastError);
             });
         }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,10 +8,6 @@ using SolidDocuments.App;
 using SolidDocuments.App.Options;
 using SolidDocuments.Program;
 using SolidFramework.Forms;
-using UglyToad.PdfPig.Content;
-using UglyToad.PdfPig.Core;
-using UglyToad.PdfPig.Fonts.Standard14Fonts;
-using UglyToad.PdfPig.Writer;
 using Xunit;
 using Application = System.Windows.Forms.Application;
 
@@ -128,26 +122,11 @@ namespace SolidDocuments.Tests
 
         public static int[] Rotations(PagesModel model) => Enumerable.Range(0, model.Count).Select(i => model.GetPageHolder(i).ViewRotate).ToArray();
 
-        public string Pdf(params string[] pages)
+        /// <summary>A copy of a file of tests/data in the user folder, under a name of its own unless given one.</summary>
+        public string Data(string file, string name = null)
         {
-            var builder = new PdfDocumentBuilder();
-            var font = builder.AddStandard14Font(Standard14Font.Helvetica);
-            pages.ToList().ForEach(text => builder.AddPage(PageSize.A4).AddText(text, 12, new PdfPoint(50, 700), font));
-            var path = Path.Combine(Folder, Guid.NewGuid() + ".pdf");
-            System.IO.File.WriteAllBytes(path, builder.Build());
-            return path;
-        }
-
-        /// <summary>A PNG image, or a JPEG with an EXIF orientation in an APP1 segment after the start marker.</summary>
-        public string Image(int width, int height, byte orientation = 0, string name = null)
-        {
-            var path = Path.Combine(Folder, name ?? Guid.NewGuid() + (orientation == 0 ? ".png" : ".jpg"));
-            var stream = new MemoryStream();
-            new Bitmap(width, height).Save(stream, orientation == 0 ? ImageFormat.Png : ImageFormat.Jpeg);
-            var bytes = stream.ToArray().ToList();
-            bytes.InsertRange(2, orientation == 0 ? new byte[0] : new byte[] { 0xFF, 0xE1, 0, 34, 69, 120, 105, 102, 0, 0, 73, 73, 42, 0, 8, 0, 0, 0,
-                1, 0, 0x12, 0x01, 3, 0, 1, 0, 0, 0, orientation, 0, 0, 0, 0, 0, 0, 0 });
-            System.IO.File.WriteAllBytes(path, bytes.ToArray());
+            var path = Path.Combine(Folder, name ?? Guid.NewGuid() + Path.GetExtension(file));
+            System.IO.File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", file), path);
             return path;
         }
 
