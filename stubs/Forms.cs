@@ -12,301 +12,290 @@ using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using SolidFramework.Model.Pdf.Pages;
 
-namespace SolidFramework.Model.Pdf.Pages
-{
-    public interface IPageHolder
-    {
-        int ViewRotate { get; set; }
+namespace SolidFramework.Forms;
 
-        void GenerateThumbnail();
+public static class SolidMessageBox
+{
+    public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+    {
+        return MessageBox.Show(owner, text, caption, buttons, icon);
     }
 }
 
-namespace SolidFramework.Forms
+public class SolidSaveFileDialog
 {
-    public static class SolidMessageBox
+    private readonly IWin32Window owner;
+    private readonly SaveFileDialog dialog = new SaveFileDialog();
+
+    public SolidSaveFileDialog(IWin32Window owner)
     {
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
-        {
-            return MessageBox.Show(owner, text, caption, buttons, icon);
-        }
+        this.owner = owner;
     }
 
-    public class SolidSaveFileDialog
+    public bool AddExtension { set { dialog.AddExtension = value; } }
+    public string Filter { set { dialog.Filter = value; } }
+    public bool OverwritePrompt { set { dialog.OverwritePrompt = value; } }
+    public string InitialDirectory { set { dialog.InitialDirectory = value; } }
+    public string FileName => dialog.FileName;
+    /// <summary>The selected filter, counted from 0.</summary>
+    public int FilterIndex { set { dialog.FilterIndex = value + 1; } }
+
+    public DialogResult ShowDialog() => dialog.ShowDialog(owner);
+}
+
+public enum ModelChangedEvent { EnableDraw, DisableDraw, Thumbnail }
+
+public class ModelChangedEventArgs : EventArgs
+{
+    public ModelChangedEvent Event;
+}
+
+public class ClipboardEventArgs : EventArgs
+{
+    public int Count;
+}
+
+/// <summary>A page of a PDF, or an image (PdfPage -1) on a page of its own size, in points.</summary>
+public class PageHolder : IPageHolder
+{
+    internal readonly PagesModel Model;
+    internal readonly byte[] Source;
+    internal readonly int PdfPage;
+    internal readonly double Width, Height;
+    internal Bitmap Thumbnail;
+
+    internal PageHolder(PagesModel model, byte[] source, int pdfPage, double width, double height, int rotate = 0)
     {
-        private readonly IWin32Window owner;
-        private readonly SaveFileDialog dialog = new SaveFileDialog();
-
-        public SolidSaveFileDialog(IWin32Window owner)
-        {
-            this.owner = owner;
-        }
-
-        public bool AddExtension { set { dialog.AddExtension = value; } }
-        public string Filter { set { dialog.Filter = value; } }
-        public bool OverwritePrompt { set { dialog.OverwritePrompt = value; } }
-        public string InitialDirectory { set { dialog.InitialDirectory = value; } }
-        public string FileName => dialog.FileName;
-        /// <summary>The selected filter, counted from 0.</summary>
-        public int FilterIndex { set { dialog.FilterIndex = value + 1; } }
-
-        public DialogResult ShowDialog() => dialog.ShowDialog(owner);
+        Model = model;
+        Source = source;
+        PdfPage = pdfPage;
+        Width = width;
+        Height = height;
+        ViewRotate = rotate;
+        GenerateThumbnail();
     }
 
-    public enum ModelChangedEvent { EnableDraw, DisableDraw, Thumbnail }
+    public int ViewRotate { get; set; }
 
-    public class ModelChangedEventArgs : EventArgs
+    /// <summary>Draws the thumbnail anew, turned by ViewRotate.</summary>
+    public void GenerateThumbnail()
     {
-        public ModelChangedEvent Event;
-    }
-
-    public class ClipboardEventArgs : EventArgs
-    {
-        public int Count;
-    }
-
-    /// <summary>A page of a PDF, or an image (PdfPage -1) on a page of its own size, in points.</summary>
-    public class PageHolder : IPageHolder
-    {
-        internal readonly PagesModel Model;
-        internal readonly byte[] Source;
-        internal readonly int PdfPage;
-        internal readonly double Width, Height;
-        internal Bitmap Thumbnail;
-
-        internal PageHolder(PagesModel model, byte[] source, int pdfPage, double width, double height, int rotate = 0)
+        var scale = 256 / Math.Max(Width, Height);
+        Thumbnail = new Bitmap((int)(Width * scale), (int)(Height * scale));
+        using (var graphics = Graphics.FromImage(Thumbnail))
         {
-            Model = model;
-            Source = source;
-            PdfPage = pdfPage;
-            Width = width;
-            Height = height;
-            ViewRotate = rotate;
-            GenerateThumbnail();
-        }
-
-        public int ViewRotate { get; set; }
-
-        /// <summary>Draws the thumbnail anew, turned by ViewRotate.</summary>
-        public void GenerateThumbnail()
-        {
-            var scale = 256 / Math.Max(Width, Height);
-            Thumbnail = new Bitmap((int)(Width * scale), (int)(Height * scale));
-            using (var graphics = Graphics.FromImage(Thumbnail))
+            graphics.Clear(Color.White);
+            if (PdfPage < 0)
             {
-                graphics.Clear(Color.White);
-                if (PdfPage < 0)
-                {
-                    graphics.DrawImage(Image.FromStream(new MemoryStream(Source)), 0, 0, Thumbnail.Width, Thumbnail.Height);
-                }
-                graphics.DrawRectangle(Pens.Gray, 0, 0, Thumbnail.Width - 1, Thumbnail.Height - 1);
+                graphics.DrawImage(Image.FromStream(new MemoryStream(Source)), 0, 0, Thumbnail.Width, Thumbnail.Height);
             }
-            Thumbnail.RotateFlip((RotateFlipType)(ViewRotate / 90));
-            Model.Raise(ModelChangedEvent.Thumbnail);
+            graphics.DrawRectangle(Pens.Gray, 0, 0, Thumbnail.Width - 1, Thumbnail.Height - 1);
+        }
+        Thumbnail.RotateFlip((RotateFlipType)(ViewRotate / 90));
+        Model.Raise(ModelChangedEvent.Thumbnail);
+    }
+}
+
+public class PagesModel
+{
+    private readonly ThumbnailsView view;
+    internal readonly List<PageHolder> Pages = new List<PageHolder>();
+
+    internal PagesModel(ThumbnailsView view)
+    {
+        this.view = view;
+    }
+
+    public event EventHandler<ModelChangedEventArgs> Changed;
+
+    public int Count => Pages.Count;
+    public bool Working { get; private set; }
+    public string PopupTitle { get; private set; } = "Untitled";
+    /// <summary>The selected page indices, in ascending order.</summary>
+    public List<int> Selection => view.SelectedIndices.Cast<int>().OrderBy(index => index).ToList();
+
+    public IPageHolder GetPageHolder(int index) => Pages[index];
+
+    internal void Raise(ModelChangedEvent e) => Changed?.Invoke(this, new ModelChangedEventArgs { Event = e });
+
+    /// <summary>Runs a piece of work between EnableDraw and DisableDraw.</summary>
+    internal void Work(Action work)
+    {
+        Working = true;
+        Raise(ModelChangedEvent.EnableDraw);
+        try
+        {
+            work();
+        }
+        finally
+        {
+            Working = false;
+            Raise(ModelChangedEvent.DisableDraw);
         }
     }
 
-    public class PagesModel
+    /// <summary>Inserts the pages of a PDF, or an image as one page, at index.</summary>
+    public void InsertFile(int index, string path)
     {
-        private readonly ThumbnailsView view;
-        internal readonly List<PageHolder> Pages = new List<PageHolder>();
-
-        internal PagesModel(ThumbnailsView view)
+        var source = File.ReadAllBytes(path);
+        Work(() =>
         {
-            this.view = view;
-        }
-
-        public event EventHandler<ModelChangedEventArgs> Changed;
-
-        public int Count => Pages.Count;
-        public bool Working { get; private set; }
-        public string PopupTitle { get; private set; } = "Untitled";
-        /// <summary>The selected page indices, in ascending order.</summary>
-        public List<int> Selection => view.SelectedIndices.Cast<int>().OrderBy(index => index).ToList();
-
-        public IPageHolder GetPageHolder(int index) => Pages[index];
-
-        internal void Raise(ModelChangedEvent e) => Changed?.Invoke(this, new ModelChangedEventArgs { Event = e });
-
-        /// <summary>Runs a piece of work between EnableDraw and DisableDraw.</summary>
-        internal void Work(Action work)
-        {
-            Working = true;
-            Raise(ModelChangedEvent.EnableDraw);
-            try
+            if (Path.GetExtension(path).ToLowerInvariant() == ".pdf")
             {
-                work();
+                var pages = PdfReader.Open(new MemoryStream(source), PdfDocumentOpenMode.Import).Pages.Cast<PdfPage>();
+                Pages.InsertRange(index, pages.Select((page, number) => page.Rotate % 180 == 0
+                    ? new PageHolder(this, source, number, page.Width.Point, page.Height.Point)
+                    : new PageHolder(this, source, number, page.Height.Point, page.Width.Point)));
             }
-            finally
+            else
             {
-                Working = false;
-                Raise(ModelChangedEvent.DisableDraw);
+                var image = Image.FromStream(new MemoryStream(source));
+                var png = new MemoryStream();
+                image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                // Points per pixel; an image that names no resolution is taken at 96 dots per inch.
+                var point = image.HorizontalResolution > 0 ? 72 / image.HorizontalResolution : 0.75;
+                Pages.Insert(index, new PageHolder(this, png.ToArray(), -1, image.Width * point, image.Height * point));
             }
-        }
-
-        /// <summary>Inserts the pages of a PDF, or an image as one page, at index.</summary>
-        public void InsertFile(int index, string path)
-        {
-            var source = File.ReadAllBytes(path);
-            Work(() =>
-            {
-                if (Path.GetExtension(path).ToLowerInvariant() == ".pdf")
-                {
-                    var pages = PdfReader.Open(new MemoryStream(source), PdfDocumentOpenMode.Import).Pages.Cast<PdfPage>();
-                    Pages.InsertRange(index, pages.Select((page, number) => page.Rotate % 180 == 0
-                        ? new PageHolder(this, source, number, page.Width.Point, page.Height.Point)
-                        : new PageHolder(this, source, number, page.Height.Point, page.Width.Point)));
-                }
-                else
-                {
-                    var image = Image.FromStream(new MemoryStream(source));
-                    var png = new MemoryStream();
-                    image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
-                    // Points per pixel; an image that names no resolution is taken at 96 dots per inch.
-                    var point = image.HorizontalResolution > 0 ? 72 / image.HorizontalResolution : 0.75;
-                    Pages.Insert(index, new PageHolder(this, png.ToArray(), -1, image.Width * point, image.Height * point));
-                }
-            });
-        }
-
-        public void Clear() => Work(Pages.Clear);
-
-        /// <summary>Writes the pages, in order and with their rotation, as one PDF.</summary>
-        public void Save(string path, bool setTitle = false)
-        {
-            var sources = new Dictionary<byte[], PdfDocument>();
-            var output = new PdfDocument();
-            foreach (var holder in Pages)
-            {
-                PdfPage page;
-                if (holder.PdfPage >= 0)
-                {
-                    if (!sources.ContainsKey(holder.Source))
-                    {
-                        sources[holder.Source] = PdfReader.Open(new MemoryStream(holder.Source), PdfDocumentOpenMode.Import);
-                    }
-                    page = output.AddPage(sources[holder.Source].Pages[holder.PdfPage]);
-                }
-                else
-                {
-                    page = output.AddPage();
-                    page.Width = XUnit.FromPoint(holder.Width);
-                    page.Height = XUnit.FromPoint(holder.Height);
-                    using (var graphics = XGraphics.FromPdfPage(page))
-                    {
-                        graphics.DrawImage(XImage.FromStream(new MemoryStream(holder.Source)), 0, 0, holder.Width, holder.Height);
-                    }
-                }
-                page.Rotate = (page.Rotate + holder.ViewRotate) % 360;
-            }
-            output.Save(path);
-            PopupTitle = setTitle ? Path.GetFileName(path) : PopupTitle;
-        }
+        });
     }
 
-    public class ThumbnailsView : ListView
+    public void Clear() => Work(Pages.Clear);
+
+    /// <summary>Writes the pages, in order and with their rotation, as one PDF.</summary>
+    public void Save(string path, bool setTitle = false)
     {
-        private List<PageHolder> clipboard = new List<PageHolder>();
-
-        public ThumbnailsView()
+        var sources = new Dictionary<byte[], PdfDocument>();
+        var output = new PdfDocument();
+        foreach (var holder in Pages)
         {
-            Model = new PagesModel(this);
-            Model.Changed += (s, e) =>
+            PdfPage page;
+            if (holder.PdfPage >= 0)
             {
-                if (e.Event != ModelChangedEvent.EnableDraw && !Model.Working)
+                if (!sources.ContainsKey(holder.Source))
                 {
-                    ShowPages();
+                    sources[holder.Source] = PdfReader.Open(new MemoryStream(holder.Source), PdfDocumentOpenMode.Import);
                 }
-            };
-            LargeImageList = new ImageList { ImageSize = new Size(150, 150), ColorDepth = ColorDepth.Depth24Bit };
-            HideSelection = false;
-            ContextMenuStrip = new ContextMenuStrip();
-            ContextMenuStrip.Items.AddRange(new ToolStripItem[] { SelectAllMenuItem, RotateLeftMenuItem, RotateRightMenuItem, new ToolStripSeparator() });
-            foreach (var size in new[] { "Large", "Medium", "Small" })
-            {
-                var item = new ToolStripMenuItem(size + " thumbnails") { Name = "toolStripMenuItem" + size + "Icon" };
-                item.Click += (s, e) => ContextMenuItemClicked?.Invoke(this, new ToolStripItemClickedEventArgs(item));
-                ContextMenuStrip.Items.Add(item);
+                page = output.AddPage(sources[holder.Source].Pages[holder.PdfPage]);
             }
-            SelectAllMenuItem.Click += (s, e) => Items.Cast<ListViewItem>().ToList().ForEach(item => item.Selected = true);
-            RotateLeftMenuItem.Click += (s, e) => Rotate(270);
-            RotateRightMenuItem.Click += (s, e) => Rotate(90);
-        }
-
-        public event EventHandler<ClipboardEventArgs> ClipboardChanged;
-        public event ToolStripItemClickedEventHandler ContextMenuItemClicked;
-
-        public PagesModel Model { get; }
-        public ToolStripMenuItem SelectAllMenuItem { get; } = new ToolStripMenuItem("Select all");
-        public ToolStripMenuItem RotateLeftMenuItem { get; } = new ToolStripMenuItem("Rotate left");
-        public ToolStripMenuItem RotateRightMenuItem { get; } = new ToolStripMenuItem("Rotate right");
-
-        /// <summary>The thumbnails' edge in pixels.</summary>
-        public int ThumbnailSize
-        {
-            get { return LargeImageList.ImageSize.Width; }
-            set
+            else
             {
-                LargeImageList.ImageSize = new Size(value, value);
+                page = output.AddPage();
+                page.Width = XUnit.FromPoint(holder.Width);
+                page.Height = XUnit.FromPoint(holder.Height);
+                using (var graphics = XGraphics.FromPdfPage(page))
+                {
+                    graphics.DrawImage(XImage.FromStream(new MemoryStream(holder.Source)), 0, 0, holder.Width, holder.Height);
+                }
+            }
+            page.Rotate = (page.Rotate + holder.ViewRotate) % 360;
+        }
+        output.Save(path);
+        PopupTitle = setTitle ? Path.GetFileName(path) : PopupTitle;
+    }
+}
+
+public class ThumbnailsView : ListView
+{
+    private List<PageHolder> clipboard = new List<PageHolder>();
+
+    public ThumbnailsView()
+    {
+        Model = new PagesModel(this);
+        Model.Changed += (s, e) =>
+        {
+            if (e.Event != ModelChangedEvent.EnableDraw && !Model.Working)
+            {
                 ShowPages();
             }
-        }
-
-        /// <summary>Shows the model's pages; a selected page stays selected where it moved.</summary>
-        private void ShowPages()
+        };
+        LargeImageList = new ImageList { ImageSize = new Size(150, 150), ColorDepth = ColorDepth.Depth24Bit };
+        HideSelection = false;
+        ContextMenuStrip = new ContextMenuStrip();
+        ContextMenuStrip.Items.AddRange(new ToolStripItem[] { SelectAllMenuItem, RotateLeftMenuItem, RotateRightMenuItem, new ToolStripSeparator() });
+        foreach (var size in new[] { "Large", "Medium", "Small" })
         {
-            var selected = SelectedItems.Cast<ListViewItem>().Select(item => item.Tag).ToList();
-            BeginUpdate();
-            Items.Clear();
-            LargeImageList.Images.Clear();
-            foreach (var page in Model.Pages)
-            {
-                LargeImageList.Images.Add(page.Thumbnail);
-                Items.Add(new ListViewItem(Items.Count + 1 + "", Items.Count) { Tag = page, Selected = selected.Contains(page) });
-            }
-            EndUpdate();
+            var item = new ToolStripMenuItem(size + " thumbnails") { Name = "toolStripMenuItem" + size + "Icon" };
+            item.Click += (s, e) => ContextMenuItemClicked?.Invoke(this, new ToolStripItemClickedEventArgs(item));
+            ContextMenuStrip.Items.Add(item);
         }
-
-        private void Rotate(int degrees)
-        {
-            Model.Work(() => Model.Selection.ForEach(index =>
-            {
-                Model.Pages[index].ViewRotate = (Model.Pages[index].ViewRotate + degrees) % 360;
-                Model.Pages[index].GenerateThumbnail();
-            }));
-        }
-
-        public void Copy()
-        {
-            clipboard = Model.Selection.Select(index => Model.Pages[index]).ToList();
-            ClipboardChanged?.Invoke(this, new ClipboardEventArgs { Count = clipboard.Count });
-        }
-
-        public void Cut()
-        {
-            Copy();
-            Model.Work(() => Model.Selection.OrderByDescending(index => index).ToList().ForEach(Model.Pages.RemoveAt));
-        }
-
-        /// <summary>Inserts the copied pages before the first selected page, else at the end.</summary>
-        public void Paste()
-        {
-            var at = Model.Selection.DefaultIfEmpty(Model.Count).First();
-            Model.Work(() => Model.Pages.InsertRange(at, clipboard.Select(page => new PageHolder(Model, page.Source, page.PdfPage, page.Width, page.Height, page.ViewRotate))));
-        }
+        SelectAllMenuItem.Click += (s, e) => Items.Cast<ListViewItem>().ToList().ForEach(item => item.Selected = true);
+        RotateLeftMenuItem.Click += (s, e) => Rotate(270);
+        RotateRightMenuItem.Click += (s, e) => Rotate(90);
     }
 
-    public class PdfViewer : UserControl
+    public event EventHandler<ClipboardEventArgs> ClipboardChanged;
+    public event ToolStripItemClickedEventHandler ContextMenuItemClicked;
+
+    public PagesModel Model { get; }
+    public ToolStripMenuItem SelectAllMenuItem { get; } = new ToolStripMenuItem("Select all");
+    public ToolStripMenuItem RotateLeftMenuItem { get; } = new ToolStripMenuItem("Rotate left");
+    public ToolStripMenuItem RotateRightMenuItem { get; } = new ToolStripMenuItem("Rotate right");
+
+    /// <summary>The thumbnails' edge in pixels.</summary>
+    public int ThumbnailSize
     {
-        public PdfViewer()
+        get { return LargeImageList.ImageSize.Width; }
+        set
         {
-            Controls.Add(Thumbnails);
+            LargeImageList.ImageSize = new Size(value, value);
+            ShowPages();
         }
-
-        public ThumbnailsView Thumbnails { get; } = new ThumbnailsView { Dock = DockStyle.Fill };
-        public PagesModel Model => Thumbnails.Model;
-
-        /// <summary>Inserts a file's pages at pageIndex. PDF/A creation is carried, not honoured.</summary>
-        public void InsertFile(int pageIndex, string path, bool createPdfA) => Model.InsertFile(pageIndex, path);
     }
+
+    /// <summary>Shows the model's pages; a selected page stays selected where it moved.</summary>
+    private void ShowPages()
+    {
+        var selected = SelectedItems.Cast<ListViewItem>().Select(item => item.Tag).ToList();
+        BeginUpdate();
+        Items.Clear();
+        LargeImageList.Images.Clear();
+        foreach (var page in Model.Pages)
+        {
+            LargeImageList.Images.Add(page.Thumbnail);
+            Items.Add(new ListViewItem(Items.Count + 1 + "", Items.Count) { Tag = page, Selected = selected.Contains(page) });
+        }
+        EndUpdate();
+    }
+
+    private void Rotate(int degrees)
+    {
+        Model.Work(() => Model.Selection.ForEach(index =>
+        {
+            Model.Pages[index].ViewRotate = (Model.Pages[index].ViewRotate + degrees) % 360;
+            Model.Pages[index].GenerateThumbnail();
+        }));
+    }
+
+    public void Copy()
+    {
+        clipboard = Model.Selection.Select(index => Model.Pages[index]).ToList();
+        ClipboardChanged?.Invoke(this, new ClipboardEventArgs { Count = clipboard.Count });
+    }
+
+    public void Cut()
+    {
+        Copy();
+        Model.Work(() => Model.Selection.OrderByDescending(index => index).ToList().ForEach(Model.Pages.RemoveAt));
+    }
+
+    /// <summary>Inserts the copied pages before the first selected page, else at the end.</summary>
+    public void Paste()
+    {
+        var at = Model.Selection.DefaultIfEmpty(Model.Count).First();
+        Model.Work(() => Model.Pages.InsertRange(at, clipboard.Select(page => new PageHolder(Model, page.Source, page.PdfPage, page.Width, page.Height, page.ViewRotate))));
+    }
+}
+
+public class PdfViewer : UserControl
+{
+    public PdfViewer()
+    {
+        Controls.Add(Thumbnails);
+    }
+
+    public ThumbnailsView Thumbnails { get; } = new ThumbnailsView { Dock = DockStyle.Fill };
+    public PagesModel Model => Thumbnails.Model;
+
+    /// <summary>Inserts a file's pages at pageIndex. PDF/A creation is carried, not honoured.</summary>
+    public void InsertFile(int pageIndex, string path, bool createPdfA) => Model.InsertFile(pageIndex, path);
 }

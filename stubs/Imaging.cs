@@ -9,111 +9,110 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-namespace SolidFramework.Imaging
+namespace SolidFramework.Imaging;
+
+public enum PaperSource { Flatbed, Feeder }
+
+public enum ScanAction { Import, End }
+
+public class ScanEventArgs : EventArgs
 {
-    public enum PaperSource { Flatbed, Feeder }
+    public ScanAction Action;
+    /// <summary>The sheet's file on Import; on End, empty, or the error when the scan failed.</summary>
+    public string Image;
+}
 
-    public enum ScanAction { Import, End }
+public class Scanner
+{
+    public PaperSource SelectedPaperSource { get; set; }
+    public bool SelectedFeederFlip { get; set; }
 
-    public class ScanEventArgs : EventArgs
+    public override string ToString() => "Folder scanner";
+}
+
+public class Scanners
+{
+    public event EventHandler<ScanEventArgs> ScanNotification;
+
+    public List<Scanner> Items { get; } = new List<Scanner> { new Scanner() };
+    public Scanner SelectedScanner { get; set; }
+    public string LastError { get; private set; }
+
+    private void Notify(ScanAction action, string image) => ScanNotification?.Invoke(this, new ScanEventArgs { Action = action, Image = image });
+
+    /// <summary>Scans one sheet from the flatbed, or all from the feeder.</summary>
+    public bool Start()
     {
-        public ScanAction Action;
-        /// <summary>The sheet's file on Import; on End, empty, or the error when the scan failed.</summary>
-        public string Image;
-    }
-
-    public class Scanner
-    {
-        public PaperSource SelectedPaperSource { get; set; }
-        public bool SelectedFeederFlip { get; set; }
-
-        public override string ToString() => "Folder scanner";
-    }
-
-    public class Scanners
-    {
-        public event EventHandler<ScanEventArgs> ScanNotification;
-
-        public List<Scanner> Items { get; } = new List<Scanner> { new Scanner() };
-        public Scanner SelectedScanner { get; set; }
-        public string LastError { get; private set; }
-
-        private void Notify(ScanAction action, string image) => ScanNotification?.Invoke(this, new ScanEventArgs { Action = action, Image = image });
-
-        /// <summary>Scans one sheet from the flatbed, or all from the feeder.</summary>
-        public bool Start()
+        if (SelectedScanner == null)
         {
-            if (SelectedScanner == null)
+            return false;
+        }
+        var folder = Environment.GetEnvironmentVariable("SCANNER_FOLDER");
+        var feeder = SelectedScanner.SelectedPaperSource == PaperSource.Feeder;
+        new Thread(() =>
+        {
+            var sheets = (Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0])
+                .Where(file => new[] { ".png", ".jpg", ".jpeg", ".bmp", ".gif", ".tif", ".tiff" }.Contains(Path.GetExtension(file).ToLowerInvariant()))
+                .OrderBy(file => file, StringComparer.Ordinal).Take(feeder ? int.MaxValue : 1).ToList();
+            if (sheets.Count == 0)
             {
-                return false;
+                Notify(ScanAction.End, LastError = "No sheet found in the scanner folder '" + folder + "'.");
+                return;
             }
-            var folder = Environment.GetEnvironmentVariable("SCANNER_FOLDER");
-            var feeder = SelectedScanner.SelectedPaperSource == PaperSource.Feeder;
-            new Thread(() =>
+            foreach (var sheet in sheets)
             {
-                var sheets = (Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0])
-                    .Where(file => new[] { ".png", ".jpg", ".jpeg", ".bmp", ".gif", ".tif", ".tiff" }.Contains(Path.GetExtension(file).ToLowerInvariant()))
-                    .OrderBy(file => file, StringComparer.Ordinal).Take(feeder ? int.MaxValue : 1).ToList();
-                if (sheets.Count == 0)
-                {
-                    Notify(ScanAction.End, LastError = "No sheet found in the scanner folder '" + folder + "'.");
-                    return;
-                }
-                foreach (var sheet in sheets)
-                {
-                    var copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Path.GetExtension(sheet));
-                    File.Copy(sheet, copy);
-                    Notify(ScanAction.Import, copy);
-                }
-                Notify(ScanAction.End, string.Empty);
-            }) { IsBackground = true }.Start();
-            return true;
-        }
-
-        /// <summary>A small dialog over the selected scanner's paper source and feeder flip.</summary>
-        public DialogResult ShowOptions(string title)
-        {
-            using (var form = new Form { Text = title, ClientSize = new Size(260, 100), StartPosition = FormStartPosition.CenterParent })
-            {
-                var source = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(10, 10), Width = 240 };
-                var flip = new CheckBox { Text = "Flip the sheets for a second pass", Checked = SelectedScanner.SelectedFeederFlip, Location = new Point(10, 40), Width = 240 };
-                source.Items.AddRange(new object[] { PaperSource.Flatbed, PaperSource.Feeder });
-                source.SelectedItem = SelectedScanner.SelectedPaperSource;
-                form.Controls.AddRange(new Control[] { source, flip,
-                    new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(90, 70) },
-                    new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(175, 70) } });
-                var result = form.ShowDialog();
-                if (result == DialogResult.OK)
-                {
-                    SelectedScanner.SelectedPaperSource = (PaperSource)source.SelectedItem;
-                    SelectedScanner.SelectedFeederFlip = flip.Checked;
-                }
-                return result;
+                var copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Path.GetExtension(sheet));
+                File.Copy(sheet, copy);
+                Notify(ScanAction.Import, copy);
             }
-        }
+            Notify(ScanAction.End, string.Empty);
+        }) { IsBackground = true }.Start();
+        return true;
     }
 
-    public class Image : IDisposable
+    /// <summary>A small dialog over the selected scanner's paper source and feeder flip.</summary>
+    public DialogResult ShowOptions(string title)
     {
-        private readonly Bitmap bitmap;
-
-        private Image(string path)
+        using (var form = new Form { Text = title, ClientSize = new Size(260, 100), StartPosition = FormStartPosition.CenterParent })
         {
-            bitmap = new Bitmap(path);
-        }
-
-        public static Image Create(string path) => new Image(path);
-
-        /// <summary>The EXIF orientation as signed degrees: 90, 180, -90, else 0.</summary>
-        public int WasAutoRotated
-        {
-            get
+            var source = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(10, 10), Width = 240 };
+            var flip = new CheckBox { Text = "Flip the sheets for a second pass", Checked = SelectedScanner.SelectedFeederFlip, Location = new Point(10, 40), Width = 240 };
+            source.Items.AddRange(new object[] { PaperSource.Flatbed, PaperSource.Feeder });
+            source.SelectedItem = SelectedScanner.SelectedPaperSource;
+            form.Controls.AddRange(new Control[] { source, flip,
+                new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(90, 70) },
+                new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(175, 70) } });
+            var result = form.ShowDialog();
+            if (result == DialogResult.OK)
             {
-                var orientation = bitmap.PropertyIdList.Contains(0x0112) ? bitmap.GetPropertyItem(0x0112).Value[0] : 1;
-                return orientation == 6 ? 90 : orientation == 3 ? 180 : orientation == 8 ? -90 : 0;
+                SelectedScanner.SelectedPaperSource = (PaperSource)source.SelectedItem;
+                SelectedScanner.SelectedFeederFlip = flip.Checked;
             }
+            return result;
         }
-
-        public void Dispose() => bitmap.Dispose();
     }
+}
+
+public class Image : IDisposable
+{
+    private readonly Bitmap bitmap;
+
+    private Image(string path)
+    {
+        bitmap = new Bitmap(path);
+    }
+
+    public static Image Create(string path) => new Image(path);
+
+    /// <summary>The EXIF orientation as signed degrees: 90, 180, -90, else 0.</summary>
+    public int WasAutoRotated
+    {
+        get
+        {
+            var orientation = bitmap.PropertyIdList.Contains(0x0112) ? bitmap.GetPropertyItem(0x0112).Value[0] : 1;
+            return orientation == 6 ? 90 : orientation == 3 ? 180 : orientation == 8 ? -90 : 0;
+        }
+    }
+
+    public void Dispose() => bitmap.Dispose();
 }

@@ -9,18 +9,10 @@ namespace SolidFramework
 {
     public static class SolidEnvironment
     {
-        /// <summary>The path of an installed word processor found on PATH, empty when none.</summary>
-        public static string Word
-        {
-            get
-            {
-                var folders = (Environment.GetEnvironmentVariable("PATH") ?? "").Split(Path.PathSeparator);
-                var found = new[] { "lowriter", "libreoffice", "soffice", "abiword" }
-                    .SelectMany(name => folders.Select(folder => Path.Combine(folder, name)))
-                    .FirstOrDefault(File.Exists);
-                return found ?? string.Empty;
-            }
-        }
+        /// <summary>The path of a word processor found on PATH, empty when none.</summary>
+        public static string Word => (Environment.GetEnvironmentVariable("PATH") ?? "").Split(Path.PathSeparator)
+            .SelectMany(folder => new[] { "lowriter", "libreoffice", "soffice", "abiword" }.Select(name => Path.Combine(folder, name)))
+            .FirstOrDefault(File.Exists) ?? "";
     }
 }
 
@@ -28,19 +20,13 @@ namespace SolidFramework.Plumbing
 {
     public static class Utilities
     {
-        public static void FileCopy(string source, string target, bool overwrite)
-        {
-            File.Copy(source, target, overwrite);
-        }
+        public static void FileCopy(string source, string target, bool overwrite) => File.Copy(source, target, overwrite);
     }
 
     public class Logging
     {
         public static Logging Instance { get; } = new Logging();
 
-        public void WriteLine(string message)
-        {
-            Trace.WriteLine(message);
-        }
+        public void WriteLine(string message) => Trace.WriteLine(message);
     }
 }

@@ -14,195 +14,174 @@ using SolidFramework.Converters.Plumbing;
 using SolidFramework.Services.Plumbing;
 using UglyToad.PdfPig;
 
-namespace SolidFramework.Converters.Plumbing
+namespace SolidFramework.Services;
+
+public class JobProcessor
 {
-    public enum WordDocumentType { Docx, Rtf }
+    private readonly List<PdfToWordJobEnvelope> jobs = new List<PdfToWordJobEnvelope>();
+    private SemaphoreSlim workers;
+    private volatile bool cancelled;
 
-    public enum MarkupAnnotConversionType { None, Word }
+    public int WorkerCount { get; set; } = Environment.ProcessorCount;
 
-    public enum ReconstructionMode { Flowing, Continuous, Exact }
+    public int JobCount => jobs.Count;
 
-    public enum HeaderAndFooterMode { Detect, Remove, Ignore }
+    public int FinishedCount => jobs.Count(job => job.Finished.IsSet);
 
-    public enum TextRecovery { Automatic, Always, Never }
-
-    public enum TextRecoveryEngine { Default, Alternative }
-}
-
-namespace SolidFramework.Services.Plumbing
-{
-    public enum JobStatus { Pending, Okay, Cancelled, Failed }
-}
-
-namespace SolidFramework.Services
-{
-    public class JobProcessor
+    public void SubmitJob(PdfToWordJobEnvelope job)
     {
-        private readonly List<PdfToWordJobEnvelope> jobs = new List<PdfToWordJobEnvelope>();
-        private SemaphoreSlim workers;
-        private volatile bool cancelled;
-
-        public int WorkerCount { get; set; } = Environment.ProcessorCount;
-
-        public int JobCount => jobs.Count;
-
-        public int FinishedCount => jobs.Count(job => job.Finished.IsSet);
-
-        public void SubmitJob(PdfToWordJobEnvelope job)
+        workers = workers ?? new SemaphoreSlim(WorkerCount);
+        jobs.Add(job);
+        new Thread(() =>
         {
-            workers = workers ?? new SemaphoreSlim(WorkerCount);
-            jobs.Add(job);
-            new Thread(() =>
-            {
-                workers.Wait();
-                try { job.Run(() => cancelled); }
-                finally { workers.Release(); }
-            }) { IsBackground = true }.Start();
+            workers.Wait();
+            try { job.Run(() => cancelled); }
+            finally { workers.Release(); }
+        }) { IsBackground = true }.Start();
+    }
+
+    public void Cancel()
+    {
+        cancelled = true;
+    }
+
+    /// <summary>Stops the jobs, waits for them and removes their temporary outputs.</summary>
+    public void Close()
+    {
+        Cancel();
+        foreach (var job in jobs)
+        {
+            job.Finished.Wait();
+            job.Dispose();
         }
+    }
+}
 
-        public void Cancel()
-        {
-            cancelled = true;
-        }
+public class PdfToWordJobEnvelope : IDisposable
+{
+    internal readonly ManualResetEventSlim Finished = new ManualResetEventSlim();
 
-        /// <summary>Stops the jobs, waits for them and removes their temporary outputs.</summary>
-        public void Close()
+    public string SourcePath { get; set; }
+    public string ImageWatermarkPath { get; set; }
+    public WordDocumentType OutputType { get; set; }
+    public bool GraphicsAsImages { get; set; }
+    public bool AutoRotate { get; set; }
+    public bool KeepBackgroundColorText { get; set; }
+    public bool KeepInvisibleText { get; set; }
+    public TextRecoveryEngine OcrEngine { get; set; }
+    public string OcrLanguage { get; set; }
+    public TextRecovery NseMode { get; set; }
+    public TextRecovery OcrMode { get; set; }
+    public HeaderAndFooterMode HeaderAndFooterMode { get; set; }
+    public bool DetectLists { get; set; }
+    public bool DetectTables { get; set; }
+    public MarkupAnnotConversionType MarkupAnnotConversionType { get; set; }
+    public ReconstructionMode ReconstructionMode { get; set; }
+
+    public JobStatus Status { get; private set; }
+    public string[] OutputPaths { get; private set; } = new string[0];
+
+    internal void Run(Func<bool> cancelled)
+    {
+        try
         {
-            Cancel();
-            foreach (var job in jobs)
+            var pages = new List<string>();
+            using (var pdf = PdfDocument.Open(SourcePath))
             {
-                job.Finished.Wait();
-                job.Dispose();
+                foreach (var page in pdf.GetPages())
+                {
+                    if (cancelled())
+                    {
+                        Status = JobStatus.Cancelled;
+                        return;
+                    }
+                    pages.Add(string.Join(" ", page.GetWords().Select(word => word.Text)));
+                }
+            }
+            var watermark = File.Exists(ImageWatermarkPath) ? File.ReadAllBytes(ImageWatermarkPath) : null;
+            var output = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + (OutputType == WordDocumentType.Docx ? ".docx" : ".rtf"));
+            if (OutputType == WordDocumentType.Docx)
+            {
+                WriteDocx(output, pages, watermark);
+            }
+            else
+            {
+                File.WriteAllText(output, Rtf(pages, watermark));
+            }
+            OutputPaths = new[] { output };
+            Status = JobStatus.Okay;
+        }
+        catch (Exception)
+        {
+            Status = JobStatus.Failed;
+        }
+        finally
+        {
+            Finished.Set();
+        }
+    }
+
+    /// <summary>The image's size in points, taken at 96 dots per inch.</summary>
+    private static Size PointSize(byte[] image)
+    {
+        var size = Image.FromStream(new MemoryStream(image)).Size;
+        return new Size(size.Width * 3 / 4, size.Height * 3 / 4);
+    }
+
+    private static void WriteDocx(string path, List<string> pages, byte[] watermark)
+    {
+        const string relationships = "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"r\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/";
+        var size = watermark == null ? Size.Empty : PointSize(watermark);
+        var parts = new Dictionary<string, string>
+        {
+            ["[Content_Types].xml"] = "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/>"
+                + "<Default Extension=\"png\" ContentType=\"image/png\"/><Override PartName=\"/word/document.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.wordprocessingml.document.main+xml\"/></Types>",
+            ["_rels/.rels"] = relationships + "officeDocument\" Target=\"word/document.xml\"/></Relationships>",
+            ["word/_rels/document.xml.rels"] = relationships + "image\" Target=\"media/watermark.png\"/></Relationships>",
+            ["word/document.xml"] = "<w:document xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\" xmlns:v=\"urn:schemas-microsoft-com:vml\"><w:body>"
+                + (watermark == null ? "" : $"<w:p><w:r><w:pict><v:shape style=\"width:{size.Width}pt;height:{size.Height}pt\"><v:imagedata r:id=\"r\"/></v:shape></w:pict></w:r></w:p>")
+                + string.Join("<w:p><w:r><w:br w:type=\"page\"/></w:r></w:p>", pages.Select(text => "<w:p><w:r><w:t>" + SecurityElement.Escape(text) + "</w:t></w:r></w:p>"))
+                + "</w:body></w:document>",
+        };
+        if (watermark == null)
+        {
+            parts.Remove("word/_rels/document.xml.rels");
+        }
+        using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
+        {
+            foreach (var part in parts)
+            {
+                using (var writer = new StreamWriter(zip.CreateEntry(part.Key).Open()))
+                {
+                    writer.Write(part.Value);
+                }
+            }
+            if (watermark != null)
+            {
+                using (var stream = zip.CreateEntry("word/media/watermark.png").Open())
+                {
+                    stream.Write(watermark, 0, watermark.Length);
+                }
             }
         }
     }
 
-    public class PdfToWordJobEnvelope : IDisposable
+    private static string Rtf(List<string> pages, byte[] watermark)
     {
-        internal readonly ManualResetEventSlim Finished = new ManualResetEventSlim();
+        var size = watermark == null ? Size.Empty : PointSize(watermark);
+        return @"{\rtf1\ansi\deff0{\fonttbl{\f0 Times New Roman;}}"
+            + (watermark == null ? "" : $@"{{\pict\pngblip\picwgoal{size.Width * 20}\pichgoal{size.Height * 20} {string.Concat(watermark.Select(b => b.ToString("x2")))}}}\par ")
+            + string.Join(@"\page ", pages.Select(text => string.Concat(text.Select(c => c == '\\' || c == '{' || c == '}' ? "\\" + c : c > 127 ? $@"\u{(short)c}?" : c.ToString())) + @"\par "))
+            + "}";
+    }
 
-        public string SourcePath { get; set; }
-        public string ImageWatermarkPath { get; set; }
-        public WordDocumentType OutputType { get; set; }
-        public bool GraphicsAsImages { get; set; }
-        public bool AutoRotate { get; set; }
-        public bool KeepBackgroundColorText { get; set; }
-        public bool KeepInvisibleText { get; set; }
-        public TextRecoveryEngine OcrEngine { get; set; }
-        public string OcrLanguage { get; set; }
-        public TextRecovery NseMode { get; set; }
-        public TextRecovery OcrMode { get; set; }
-        public HeaderAndFooterMode HeaderAndFooterMode { get; set; }
-        public bool DetectLists { get; set; }
-        public bool DetectTables { get; set; }
-        public MarkupAnnotConversionType MarkupAnnotConversionType { get; set; }
-        public ReconstructionMode ReconstructionMode { get; set; }
-
-        public JobStatus Status { get; private set; }
-        public string[] OutputPaths { get; private set; } = new string[0];
-
-        internal void Run(Func<bool> cancelled)
+    /// <summary>Removes the temporary output.</summary>
+    public void Dispose()
+    {
+        foreach (var output in OutputPaths)
         {
-            try
-            {
-                var pages = new List<string>();
-                using (var pdf = PdfDocument.Open(SourcePath))
-                {
-                    foreach (var page in pdf.GetPages())
-                    {
-                        if (cancelled())
-                        {
-                            Status = JobStatus.Cancelled;
-                            return;
-                        }
-                        pages.Add(string.Join(" ", page.GetWords().Select(word => word.Text)));
-                    }
-                }
-                var watermark = File.Exists(ImageWatermarkPath) ? File.ReadAllBytes(ImageWatermarkPath) : null;
-                var output = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + (OutputType == WordDocumentType.Docx ? ".docx" : ".rtf"));
-                if (OutputType == WordDocumentType.Docx)
-                {
-                    WriteDocx(output, pages, watermark);
-                }
-                else
-                {
-                    File.WriteAllText(output, Rtf(pages, watermark));
-                }
-                OutputPaths = new[] { output };
-                Status = JobStatus.Okay;
-            }
-            catch (Exception)
-            {
-                Status = JobStatus.Failed;
-            }
-            finally
-            {
-                Finished.Set();
-            }
+            File.Delete(output);
         }
-
-        /// <summary>The image's size in points, taken at 96 dots per inch.</summary>
-        private static Size PointSize(byte[] image)
-        {
-            var size = Image.FromStream(new MemoryStream(image)).Size;
-            return new Size(size.Width * 3 / 4, size.Height * 3 / 4);
-        }
-
-        private static void WriteDocx(string path, List<string> pages, byte[] watermark)
-        {
-            const string relationships = "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"r\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/";
-            var size = watermark == null ? Size.Empty : PointSize(watermark);
-            var parts = new Dictionary<string, string>
-            {
-                ["[Content_Types].xml"] = "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/>"
-                    + "<Default Extension=\"png\" ContentType=\"image/png\"/><Override PartName=\"/word/document.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.wordprocessingml.document.main+xml\"/></Types>",
-                ["_rels/.rels"] = relationships + "officeDocument\" Target=\"word/document.xml\"/></Relationships>",
-                ["word/_rels/document.xml.rels"] = relationships + "image\" Target=\"media/watermark.png\"/></Relationships>",
-                ["word/document.xml"] = "<w:document xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\" xmlns:v=\"urn:schemas-microsoft-com:vml\"><w:body>"
-                    + (watermark == null ? "" : $"<w:p><w:r><w:pict><v:shape style=\"width:{size.Width}pt;height:{size.Height}pt\"><v:imagedata r:id=\"r\"/></v:shape></w:pict></w:r></w:p>")
-                    + string.Join("<w:p><w:r><w:br w:type=\"page\"/></w:r></w:p>", pages.Select(text => "<w:p><w:r><w:t>" + SecurityElement.Escape(text) + "</w:t></w:r></w:p>"))
-                    + "</w:body></w:document>",
-            };
-            if (watermark == null)
-            {
-                parts.Remove("word/_rels/document.xml.rels");
-            }
-            using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
-            {
-                foreach (var part in parts)
-                {
-                    using (var writer = new StreamWriter(zip.CreateEntry(part.Key).Open()))
-                    {
-                        writer.Write(part.Value);
-                    }
-                }
-                if (watermark != null)
-                {
-                    using (var stream = zip.CreateEntry("word/media/watermark.png").Open())
-                    {
-                        stream.Write(watermark, 0, watermark.Length);
-                    }
-                }
-            }
-        }
-
-        private static string Rtf(List<string> pages, byte[] watermark)
-        {
-            var size = watermark == null ? Size.Empty : PointSize(watermark);
-            return @"{\rtf1\ansi\deff0{\fonttbl{\f0 Times New Roman;}}"
-                + (watermark == null ? "" : $@"{{\pict\pngblip\picwgoal{size.Width * 20}\pichgoal{size.Height * 20} {string.Concat(watermark.Select(b => b.ToString("x2")))}}}\par ")
-                + string.Join(@"\page ", pages.Select(text => string.Concat(text.Select(c => c == '\\' || c == '{' || c == '}' ? "\\" + c : c > 127 ? $@"\u{(short)c}?" : c.ToString())) + @"\par "))
-                + "}";
-        }
-
-        /// <summary>Removes the temporary output.</summary>
-        public void Dispose()
-        {
-            foreach (var output in OutputPaths)
-            {
-                File.Delete(output);
-            }
-            OutputPaths = new string[0];
-        }
+        OutputPaths = new string[0];
     }
 }

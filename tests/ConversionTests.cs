@@ -9,77 +9,76 @@ using SolidDocuments.App;
 using SolidDocuments.App.Options;
 using Xunit;
 
-namespace SolidDocuments.Tests
+namespace SolidDocuments.Tests;
+
+public class ConversionTests
 {
-    public class ConversionTests
+    private static string DocumentXml(string docx)
     {
-        private static string DocumentXml(string docx)
+        using (var zip = ZipFile.OpenRead(docx))
         {
-            using (var zip = ZipFile.OpenRead(docx))
-            {
-                Assert.NotNull(zip.GetEntry("word/media/watermark.png"));
-                return new StreamReader(zip.GetEntry("word/document.xml").Open()).ReadToEnd();
-            }
+            Assert.NotNull(zip.GetEntry("word/media/watermark.png"));
+            return new StreamReader(zip.GetEntry("word/document.xml").Open()).ReadToEnd();
         }
+    }
 
-        [Fact]
-        public void WordDocumentsHoldThePagesTextInOrderAndTheWatermark()
+    [Fact]
+    public void WordDocumentsHoldThePagesTextInOrderAndTheWatermark()
+    {
+        Ui.Run(ui =>
         {
-            Ui.Run(ui =>
-            {
-                ui.Open(ui.Data("two.pdf"));
-                var docx = Path.Combine(ui.Folder, "out.docx");
-                var rtf = Path.Combine(ui.Folder, "out.rtf");
-                ui.Click("toolStripSavetoWord", Ui.File(docx));
-                ui.Click("toolStripSavetoWord", Ui.File(rtf));
-                Assert.Matches("first.*second", DocumentXml(docx));
-                Assert.Matches(@"\\pngblip[^ ]* [0-9a-f]+\}.*first.*\\page second", File.ReadAllText(rtf));
-            });
-        }
+            ui.Open(ui.Data("two.pdf"));
+            var docx = Path.Combine(ui.Folder, "out.docx");
+            var rtf = Path.Combine(ui.Folder, "out.rtf");
+            ui.Click("toolStripSavetoWord", Ui.File(docx));
+            ui.Click("toolStripSavetoWord", Ui.File(rtf));
+            Assert.Matches("first.*second", DocumentXml(docx));
+            Assert.Matches(@"\\pngblip[^ ]* [0-9a-f]+\}.*first.*\\page second", File.ReadAllText(rtf));
+        });
+    }
 
-        [Fact]
-        public void SaveWithOptionsAsksForOptionsFirstAndCancelSavesNothing()
+    [Fact]
+    public void SaveWithOptionsAsksForOptionsFirstAndCancelSavesNothing()
+    {
+        Ui.Run(ui =>
         {
-            Ui.Run(ui =>
-            {
-                ui.Open(ui.Data("two.pdf"));
-                ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("Cancel"));
-                var docx = Path.Combine(ui.Folder, "out.docx");
-                ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("OK"), Ui.File(docx));
-                Assert.Equal(new[] { docx }, Directory.GetFiles(ui.Folder, "*.docx"));
-            });
-        }
+            ui.Open(ui.Data("two.pdf"));
+            ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("Cancel"));
+            var docx = Path.Combine(ui.Folder, "out.docx");
+            ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("OK"), Ui.File(docx));
+            Assert.Equal(new[] { docx }, Directory.GetFiles(ui.Folder, "*.docx"));
+        });
+    }
 
-        [Fact]
-        public void OfficeLaunchedSaveConvertsIntoTheTargetAndCloses()
+    [Fact]
+    public void OfficeLaunchedSaveConvertsIntoTheTargetAndCloses()
+    {
+        var target = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".docx");
+        Ui.Run(ui =>
         {
-            var target = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".docx");
-            Ui.Run(ui =>
-            {
-                ui.Open(ui.Data("two.pdf"));
-                ui.Click("toolStripSavetoWord");
-                Assert.False(ui.Form.Visible);
-            }, OfficeCalledType.Word, target);
-            Assert.Contains("first", DocumentXml(target));
-        }
+            ui.Open(ui.Data("two.pdf"));
+            ui.Click("toolStripSavetoWord");
+            Assert.False(ui.Form.Visible);
+        }, OfficeCalledType.Word, target);
+        Assert.Contains("first", DocumentXml(target));
+    }
 
-        [Fact]
-        public void CancelledConversionLeavesTheFileAndEnablesTheCommands()
+    [Fact]
+    public void CancelledConversionLeavesTheFileAndEnablesTheCommands()
+    {
+        Ui.Run(ui =>
         {
-            Ui.Run(ui =>
-            {
-                var two = PdfReader.Open(ui.Data("two.pdf"), PdfDocumentOpenMode.Import);
-                var pdf = new PdfDocument();
-                Enumerable.Range(0, 600).ToList().ForEach(i => pdf.AddPage(two.Pages[i % 2]));
-                pdf.Save(Path.Combine(ui.Folder, "long.pdf"));
-                ui.Open(Path.Combine(ui.Folder, "long.pdf"));
-                var target = ui.Data("a.png", "old.docx");
-                var before = File.ReadAllBytes(target);
-                OptionsStorage.Current.OverwriteFile = true;
-                ui.Click("toolStripSavetoWord", Ui.File(target), Ui.Press("Cancel"));
-                Assert.Equal(before, File.ReadAllBytes(target));
-                Assert.True(ui.Get<Control>("ribbonControlAdv1").Enabled && ui.Form.Enabled);
-            });
-        }
+            var two = PdfReader.Open(ui.Data("two.pdf"), PdfDocumentOpenMode.Import);
+            var pdf = new PdfDocument();
+            Enumerable.Range(0, 600).ToList().ForEach(i => pdf.AddPage(two.Pages[i % 2]));
+            pdf.Save(Path.Combine(ui.Folder, "long.pdf"));
+            ui.Open(Path.Combine(ui.Folder, "long.pdf"));
+            var target = ui.Data("a.png", "old.docx");
+            var before = File.ReadAllBytes(target);
+            OptionsStorage.Current.OverwriteFile = true;
+            ui.Click("toolStripSavetoWord", Ui.File(target), Ui.Press("Cancel"));
+            Assert.Equal(before, File.ReadAllBytes(target));
+            Assert.True(ui.Get<Control>("ribbonControlAdv1").Enabled && ui.Form.Enabled);
+        });
     }
 }

@@ -5,101 +5,100 @@ using System.Windows.Forms;
 using SolidFramework.Imaging;
 using Xunit;
 
-namespace SolidDocuments.Tests
+namespace SolidDocuments.Tests;
+
+public class ScanTests
 {
-    public class ScanTests
+    // Two sheets, the second turned by its EXIF orientation, fed all at once.
+    private static Scanner Sheets(Ui ui)
     {
-        // Two sheets, the second turned by its EXIF orientation, fed all at once.
-        private static Scanner Sheets(Ui ui)
-        {
-            Environment.SetEnvironmentVariable("SCANNER_FOLDER", Directory.CreateDirectory(Path.Combine(ui.Folder, "sheets")).FullName);
-            ui.Data("a.png", "sheets/a.png");
-            ui.Data("b.jpg", "sheets/b.jpg");
-            var scanner = ui.Get<Scanners>("scanners").SelectedScanner;
-            scanner.SelectedPaperSource = PaperSource.Feeder;
-            return scanner;
-        }
+        Environment.SetEnvironmentVariable("SCANNER_FOLDER", Directory.CreateDirectory(Path.Combine(ui.Folder, "sheets")).FullName);
+        ui.Data("a.png", "sheets/a.png");
+        ui.Data("b.jpg", "sheets/b.jpg");
+        var scanner = ui.Get<Scanners>("scanners").SelectedScanner;
+        scanner.SelectedPaperSource = PaperSource.Feeder;
+        return scanner;
+    }
 
-        [Fact]
-        public void WordTabSheetsGoInAtTheSelectedPageElseAtTheEndAndTheirFilesAreRemoved()
+    [Fact]
+    public void WordTabSheetsGoInAtTheSelectedPageElseAtTheEndAndTheirFilesAreRemoved()
+    {
+        Ui.Run(ui =>
         {
-            Ui.Run(ui =>
-            {
-                Sheets(ui);
-                var temporary = Directory.GetFiles(Path.GetTempPath()).Length;
-                ui.Open(ui.Data("two.pdf"));
-                ui.View.Model.GetPageHolder(0).ViewRotate = 90;
-                ui.Click("ToolStripSplitButtonScan");
-                ui.View.Items[0].Selected = true;
-                ui.Click("ToolStripSplitButtonScan");
-                Assert.Equal(new[] { 0, 0, 90, 0, 0, 0 }, Ui.Rotations(ui.View.Model));
-                Assert.Equal(temporary, Directory.GetFiles(Path.GetTempPath()).Length);
-            });
-        }
+            Sheets(ui);
+            var temporary = Directory.GetFiles(Path.GetTempPath()).Length;
+            ui.Open(ui.Data("two.pdf"));
+            ui.View.Model.GetPageHolder(0).ViewRotate = 90;
+            ui.Click("ToolStripSplitButtonScan");
+            ui.View.Items[0].Selected = true;
+            ui.Click("ToolStripSplitButtonScan");
+            Assert.Equal(new[] { 0, 0, 90, 0, 0, 0 }, Ui.Rotations(ui.View.Model));
+            Assert.Equal(temporary, Directory.GetFiles(Path.GetTempPath()).Length);
+        });
+    }
 
-        [Fact]
-        public void PdfTabSheetsGoInAfterTheSelectedPageTurnedByTheirOrientation()
+    [Fact]
+    public void PdfTabSheetsGoInAfterTheSelectedPageTurnedByTheirOrientation()
+    {
+        Ui.Run(ui =>
         {
-            Ui.Run(ui =>
-            {
-                Sheets(ui);
-                ui.Get<TabControl>("ribbonControlAdv1").SelectedIndex = 1;
-                ui.Click("toolStripSplitButtonStartScan");
-                ui.Viewer.Thumbnails.SelectedItems.Clear();
-                ui.Viewer.Thumbnails.Items[0].Selected = true;
-                ui.Click("toolStripSplitButtonStartScan");
-                Assert.Equal(new[] { 0, 0, 90, 90 }, Ui.Rotations(ui.Viewer.Model));
-            });
-        }
+            Sheets(ui);
+            ui.Get<TabControl>("ribbonControlAdv1").SelectedIndex = 1;
+            ui.Click("toolStripSplitButtonStartScan");
+            ui.Viewer.Thumbnails.SelectedItems.Clear();
+            ui.Viewer.Thumbnails.Items[0].Selected = true;
+            ui.Click("toolStripSplitButtonStartScan");
+            Assert.Equal(new[] { 0, 0, 90, 90 }, Ui.Rotations(ui.Viewer.Model));
+        });
+    }
 
-        [Fact]
-        public void ScanOptionsComeFirstFromMenusAndLaunchersAndCancelScansNothing()
+    [Fact]
+    public void ScanOptionsComeFirstFromMenusAndLaunchersAndCancelScansNothing()
+    {
+        Ui.Run(ui =>
         {
-            Ui.Run(ui =>
+            var scanner = Sheets(ui);
+            ui.Click("ToolStripMenuItemScanWithOptions", Ui.Press("Cancel"));
+            ui.Click("ToolStripScanToWord", Ui.Press("Cancel"));
+            ui.Click("ToolStripScan", Ui.Press("Cancel"));
+            Assert.Equal(0, ui.View.Model.Count);
+            ui.Click("scanWithOptionsToolStripMenuItem", dialog =>
             {
-                var scanner = Sheets(ui);
-                ui.Click("ToolStripMenuItemScanWithOptions", Ui.Press("Cancel"));
-                ui.Click("ToolStripScanToWord", Ui.Press("Cancel"));
-                ui.Click("ToolStripScan", Ui.Press("Cancel"));
-                Assert.Equal(0, ui.View.Model.Count);
-                ui.Click("scanWithOptionsToolStripMenuItem", dialog =>
-                {
-                    Ui.All(dialog).OfType<ComboBox>().Single().SelectedItem = PaperSource.Flatbed;
-                    Ui.Press("OK")(dialog);
-                });
-                Assert.Equal(PaperSource.Flatbed, scanner.SelectedPaperSource);
-                Assert.Equal(1, ui.View.Model.Count);
+                Ui.All(dialog).OfType<ComboBox>().Single().SelectedItem = PaperSource.Flatbed;
+                Ui.Press("OK")(dialog);
             });
-        }
+            Assert.Equal(PaperSource.Flatbed, scanner.SelectedPaperSource);
+            Assert.Equal(1, ui.View.Model.Count);
+        });
+    }
 
-        [Fact]
-        public void FeederFlipScansASecondPassAndAFailedScanShowsTheError()
+    [Fact]
+    public void FeederFlipScansASecondPassAndAFailedScanShowsTheError()
+    {
+        Ui.Run(ui =>
         {
-            Ui.Run(ui =>
-            {
-                Sheets(ui).SelectedFeederFlip = true;
-                ui.Click("ToolStripSplitButtonScan", Ui.Press("OK"));
-                Assert.Equal(4, ui.View.Model.Count);
-                Environment.SetEnvironmentVariable("SCANNER_FOLDER", ui.Folder);
-                ui.Click("ToolStripSplitButtonScan", Ui.Press("OK"), Ui.Press("Cancel"));
-                Assert.StartsWith("No sheet", ui.Get<Scanners>("scanners").LastError);
-            });
-        }
+            Sheets(ui).SelectedFeederFlip = true;
+            ui.Click("ToolStripSplitButtonScan", Ui.Press("OK"));
+            Assert.Equal(4, ui.View.Model.Count);
+            Environment.SetEnvironmentVariable("SCANNER_FOLDER", ui.Folder);
+            ui.Click("ToolStripSplitButtonScan", Ui.Press("OK"), Ui.Press("Cancel"));
+            Assert.StartsWith("No sheet", ui.Get<Scanners>("scanners").LastError);
+        });
+    }
 
-        [Fact]
-        public void ChoosingAScannerInEitherListSelectsIt()
+    [Fact]
+    public void ChoosingAScannerInEitherListSelectsIt()
+    {
+        Ui.Run(ui =>
         {
-            Ui.Run(ui =>
+            var scanners = ui.Get<Scanners>("scanners");
+            foreach (var list in new[] { "ToolStripComboBoxScanners", "toolStripScannersComboBox" })
             {
-                var scanners = ui.Get<Scanners>("scanners");
-                foreach (var list in new[] { "ToolStripComboBoxScanners", "toolStripScannersComboBox" })
-                {
-                    Assert.Equal(scanners.Items, ui.Get<ToolStripComboBox>(list).Items.Cast<Scanner>());
-                    scanners.SelectedScanner = null;
-                    ui.Call(list + "_SelectedIndexChanged", null, EventArgs.Empty);
-                    Assert.Same(scanners.Items[0], scanners.SelectedScanner);
-                }
-            });
-        }
+                Assert.Equal(scanners.Items, ui.Get<ToolStripComboBox>(list).Items.Cast<Scanner>());
+                scanners.SelectedScanner = null;
+                ui.Call(list + "_SelectedIndexChanged", null, EventArgs.Empty);
+                Assert.Same(scanners.Items[0], scanners.SelectedScanner);
+            }
+        });
     }
 }
