@@ -16,10 +16,8 @@ namespace SolidFramework.Forms;
 
 public static class SolidMessageBox
 {
-    public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
-    {
-        return MessageBox.Show(owner, text, caption, buttons, icon);
-    }
+    public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) =>
+        MessageBox.Show(owner, text, caption, buttons, icon);
 }
 
 public class SolidSaveFileDialog
@@ -27,10 +25,7 @@ public class SolidSaveFileDialog
     private readonly IWin32Window owner;
     private readonly SaveFileDialog dialog = new SaveFileDialog();
 
-    public SolidSaveFileDialog(IWin32Window owner)
-    {
-        this.owner = owner;
-    }
+    public SolidSaveFileDialog(IWin32Window owner) => this.owner = owner;
 
     public bool AddExtension { set { dialog.AddExtension = value; } }
     public string Filter { set { dialog.Filter = value; } }
@@ -77,7 +72,6 @@ public class PageHolder : IPageHolder
 
     public int ViewRotate { get; set; }
 
-    /// <summary>Draws the thumbnail anew, turned by ViewRotate.</summary>
     public void GenerateThumbnail()
     {
         var scale = 256 / Math.Max(Width, Height);
@@ -85,10 +79,7 @@ public class PageHolder : IPageHolder
         using (var graphics = Graphics.FromImage(Thumbnail))
         {
             graphics.Clear(Color.White);
-            if (PdfPage < 0)
-            {
-                graphics.DrawImage(Image.FromStream(new MemoryStream(Source)), 0, 0, Thumbnail.Width, Thumbnail.Height);
-            }
+            if (PdfPage < 0) graphics.DrawImage(Image.FromStream(new MemoryStream(Source)), 0, 0, Thumbnail.Width, Thumbnail.Height);
             graphics.DrawRectangle(Pens.Gray, 0, 0, Thumbnail.Width - 1, Thumbnail.Height - 1);
         }
         Thumbnail.RotateFlip((RotateFlipType)(ViewRotate / 90));
@@ -118,7 +109,6 @@ public class PagesModel
 
     internal void Raise(ModelChangedEvent e) => Changed?.Invoke(this, new ModelChangedEventArgs { Event = e });
 
-    /// <summary>Runs a piece of work between EnableDraw and DisableDraw.</summary>
     internal void Work(Action work)
     {
         Working = true;
@@ -134,7 +124,6 @@ public class PagesModel
         }
     }
 
-    /// <summary>Inserts the pages of a PDF, or an image as one page, at index.</summary>
     public void InsertFile(int index, string path)
     {
         var source = File.ReadAllBytes(path);
@@ -171,10 +160,7 @@ public class PagesModel
             PdfPage page;
             if (holder.PdfPage >= 0)
             {
-                if (!sources.ContainsKey(holder.Source))
-                {
-                    sources[holder.Source] = PdfReader.Open(new MemoryStream(holder.Source), PdfDocumentOpenMode.Import);
-                }
+                if (!sources.ContainsKey(holder.Source)) sources[holder.Source] = PdfReader.Open(new MemoryStream(holder.Source), PdfDocumentOpenMode.Import);
                 page = output.AddPage(sources[holder.Source].Pages[holder.PdfPage]);
             }
             else
@@ -182,10 +168,8 @@ public class PagesModel
                 page = output.AddPage();
                 page.Width = XUnit.FromPoint(holder.Width);
                 page.Height = XUnit.FromPoint(holder.Height);
-                using (var graphics = XGraphics.FromPdfPage(page))
-                {
-                    graphics.DrawImage(XImage.FromStream(new MemoryStream(holder.Source)), 0, 0, holder.Width, holder.Height);
-                }
+                using var graphics = XGraphics.FromPdfPage(page);
+                graphics.DrawImage(XImage.FromStream(new MemoryStream(holder.Source)), 0, 0, holder.Width, holder.Height);
             }
             page.Rotate = (page.Rotate + holder.ViewRotate) % 360;
         }
@@ -203,10 +187,7 @@ public class ThumbnailsView : ListView
         Model = new PagesModel(this);
         Model.Changed += (s, e) =>
         {
-            if (e.Event != ModelChangedEvent.EnableDraw && !Model.Working)
-            {
-                ShowPages();
-            }
+            if (e.Event != ModelChangedEvent.EnableDraw && !Model.Working) ShowPages();
         };
         LargeImageList = new ImageList { ImageSize = new Size(150, 150), ColorDepth = ColorDepth.Depth24Bit };
         HideSelection = false;
@@ -231,7 +212,6 @@ public class ThumbnailsView : ListView
     public ToolStripMenuItem RotateLeftMenuItem { get; } = new ToolStripMenuItem("Rotate left");
     public ToolStripMenuItem RotateRightMenuItem { get; } = new ToolStripMenuItem("Rotate right");
 
-    /// <summary>The thumbnails' edge in pixels.</summary>
     public int ThumbnailSize
     {
         get { return LargeImageList.ImageSize.Width; }

@@ -43,10 +43,7 @@ public class Scanners
     /// <summary>Scans one sheet from the flatbed, or all from the feeder.</summary>
     public bool Start()
     {
-        if (SelectedScanner == null)
-        {
-            return false;
-        }
+        if (SelectedScanner == null) return false;
         var folder = Environment.GetEnvironmentVariable("SCANNER_FOLDER");
         var feeder = SelectedScanner.SelectedPaperSource == PaperSource.Feeder;
         new Thread(() =>
@@ -70,7 +67,6 @@ public class Scanners
         return true;
     }
 
-    /// <summary>A small dialog over the selected scanner's paper source and feeder flip.</summary>
     public DialogResult ShowOptions(string title)
     {
         using (var form = new Form { Text = title, ClientSize = new Size(260, 100), StartPosition = FormStartPosition.CenterParent })

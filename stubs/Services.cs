@@ -143,10 +143,7 @@ public class PdfToWordJobEnvelope : IDisposable
                 + string.Join("<w:p><w:r><w:br w:type=\"page\"/></w:r></w:p>", pages.Select(text => "<w:p><w:r><w:t>" + SecurityElement.Escape(text) + "</w:t></w:r></w:p>"))
                 + "</w:body></w:document>",
         };
-        if (watermark == null)
-        {
-            parts.Remove("word/_rels/document.xml.rels");
-        }
+        if (watermark == null) parts.Remove("word/_rels/document.xml.rels");
         using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
         {
             foreach (var part in parts)
@@ -175,7 +172,6 @@ public class PdfToWordJobEnvelope : IDisposable
             + "}";
     }
 
-    /// <summary>Removes the temporary output.</summary>
     public void Dispose()
     {
         foreach (var output in OutputPaths)

@@ -28,10 +28,7 @@ public class RibbonForm : Form
         var disabled = m.Msg == 0x0010 && !Enabled;
         Enabled |= disabled;
         base.WndProc(ref m);
-        if (disabled && !IsDisposed)
-        {
-            Enabled = false;
-        }
+        if (disabled && !IsDisposed) Enabled = false;
     }
 }
 

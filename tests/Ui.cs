@@ -89,14 +89,12 @@ public class Ui : IDisposable
 
     public void Open(string path) => Call("OpenThumbnailsFile", path, View.Model.Count, true);
 
-    /// <summary>Clicks a ribbon item, or a group's launcher (its first item).</summary>
     public void Click(string name, params Action<Form>[] dialogs)
     {
         var item = Get<object>(name) as ToolStripItem ?? Get<ToolStrip>(name).Items[0];
         Do(item is ToolStripSplitButton split ? (Action)split.PerformButtonClick : item.PerformClick, dialogs);
     }
 
-    /// <summary>Does a step, answering the dialogs that it opens in turn.</summary>
     public void Do(Action step, params Action<Form>[] dialogs)
     {
         dialogs.ToList().ForEach(answers.Enqueue);
@@ -113,7 +111,6 @@ public class Ui : IDisposable
 
     public static Action<Form> Press(string text) => dialog => All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
 
-    /// <summary>Answers a file dialog with a path.</summary>
     public static Action<Form> File(string path) => dialog =>
     {
         All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
@@ -122,7 +119,6 @@ public class Ui : IDisposable
 
     public static int[] Rotations(PagesModel model) => Enumerable.Range(0, model.Count).Select(i => model.GetPageHolder(i).ViewRotate).ToArray();
 
-    /// <summary>A copy of a file of tests/data in the user folder, under a name of its own unless given one.</summary>
     public string Data(string file, string name = null)
     {
         var path = Path.Combine(Folder, name ?? Guid.NewGuid() + Path.GetExtension(file));

@@ -3,97 +3,83 @@ using System.Drawing;
 using System.Windows.Forms;
 using SolidFramework.Services;
 
-namespace SolidDocuments.App
+namespace SolidDocuments.App;
+
+/// <summary>Shows the progress of conversion jobs, or a running bar while a scan goes on.</summary>
+public class ProgressForm : Form
 {
-    /// <summary>Shows the progress of conversion jobs, or a running bar while a scan goes on.</summary>
-    public class ProgressForm : Form
+    private readonly ProgressBar progressBar = new ProgressBar { Location = new Point(12, 12), Size = new Size(296, 23) };
+    private readonly Button cancelButton = new Button { Text = "Cancel", Location = new Point(233, 45) };
+    private readonly Timer timer = new Timer { Interval = 100 };
+    private JobProcessor processor;
+    private DialogResult closeResult = DialogResult.None;
+
+    public ProgressForm()
     {
-        private readonly ProgressBar progressBar = new ProgressBar { Location = new Point(12, 12), Size = new Size(296, 23) };
-        private readonly Button cancelButton = new Button { Text = "Cancel", Location = new Point(233, 45) };
-        private readonly Timer timer = new Timer { Interval = 100 };
-        private JobProcessor processor;
-        private DialogResult closeResult = DialogResult.None;
-
-        public ProgressForm()
+        Text = Program.Properties.Resources.AppTitle;
+        FormBorderStyle = FormBorderStyle.FixedDialog;
+        ControlBox = false;
+        ShowInTaskbar = false;
+        StartPosition = FormStartPosition.Manual;
+        ClientSize = new Size(320, 80);
+        Controls.Add(progressBar);
+        Controls.Add(cancelButton);
+        cancelButton.Click += (s, e) =>
         {
-            Text = Program.Properties.Resources.AppTitle;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            ControlBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.Manual;
-            ClientSize = new Size(320, 80);
-            Controls.Add(progressBar);
-            Controls.Add(cancelButton);
-            cancelButton.Click += (s, e) =>
-            {
-                Cancelled = true;
-                processor?.Cancel();
-                CloseWithResult(DialogResult.Cancel);
-            };
-            timer.Tick += (s, e) => ShowJobs();
-        }
+            Cancelled = true;
+            processor?.Cancel();
+            CloseWithResult(DialogResult.Cancel);
+        };
+        timer.Tick += (s, e) => ShowJobs();
+    }
 
-        /// <summary>The control that the form is centred over.</summary>
-        public Control DockControl { get; set; }
+    public Control DockControl { get; set; }
 
-        public bool Cancelled { get; private set; }
+    public bool Cancelled { get; private set; }
 
-        public void SetProgressByMultipleJobs(JobProcessor jobs)
+    public void SetProgressByMultipleJobs(JobProcessor jobs)
+    {
+        processor = jobs;
+        timer.Start();
+    }
+
+    /// <summary>A running bar with no end, and no Cancel.</summary>
+    public void SetCylonMode()
+    {
+        progressBar.Style = ProgressBarStyle.Marquee;
+        cancelButton.Visible = false;
+    }
+
+    /// <summary>Closes the form with result; before it is shown, as soon as it is.</summary>
+    public void CloseWithResult(DialogResult result)
+    {
+        closeResult = result;
+        if (Visible) DialogResult = result;
+    }
+
+    private void ShowJobs()
+    {
+        progressBar.Value = processor.JobCount == 0 ? 0 : 100 * processor.FinishedCount / processor.JobCount;
+        if (processor.FinishedCount == processor.JobCount)
         {
-            processor = jobs;
-            timer.Start();
+            timer.Stop();
+            CloseWithResult(DialogResult.OK);
         }
+    }
 
-        /// <summary>A running bar with no end, and no Cancel.</summary>
-        public void SetCylonMode()
+    protected override void OnLoad(EventArgs e)
+    {
+        if (DockControl != null)
         {
-            progressBar.Style = ProgressBarStyle.Marquee;
-            cancelButton.Visible = false;
+            var centre = DockControl.PointToScreen(new Point(DockControl.Width / 2, DockControl.Height / 2));
+            Location = new Point(centre.X - Width / 2, centre.Y - Height / 2);
         }
+        base.OnLoad(e);
+    }
 
-        /// <summary>Closes the form with result; before it is shown, as soon as it is.</summary>
-        public void CloseWithResult(DialogResult result)
-        {
-            closeResult = result;
-            if (Visible)
-            {
-                DialogResult = result;
-            }
-        }
-
-        private void ShowJobs()
-        {
-            progressBar.Value = processor.JobCount == 0 ? 0 : 100 * processor.FinishedCount / processor.JobCount;
-            if (processor.FinishedCount == processor.JobCount)
-            {
-                timer.Stop();
-                CloseWithResult(DialogResult.OK);
-            }
-        }
-
-        protected override void OnLoad(EventArgs e)
-        {
-            if (DockControl != null)
-            {
-                var centre = DockControl.PointToScreen(new Point(DockControl.Width / 2, DockControl.Height / 2));
-                Location = new Point(centre.X - Width / 2, centre.Y - Height / 2);
-            }
-            base.OnLoad(e);
-        }
-
-        protected override void OnShown(EventArgs e)
-        {
-            base.OnShown(e);
-            if (closeResult != DialogResult.None)
-            {
-                DialogResult = closeResult;
-            }
-        }
-
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            timer.Dispose();
-            base.OnFormClosed(e);
-        }
+    protected override void OnShown(EventArgs e)
+    {
+        base.OnShown(e);
+        if (closeResult != DialogResult.None) DialogResult = closeResult;
     }
 }
