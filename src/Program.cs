@@ -6,10 +6,7 @@ namespace SolidDocuments.Program;
 
 internal static class Program
 {
-    /// <summary>
-    /// Starts the program. Started with a file name, an office application launched it and wants
-    /// that file back as a Word document.
-    /// </summary>
+    /// <summary>Started with a file name, an office application wants that file back as a Word document.</summary>
     [STAThread]
     private static void Main(string[] args)
     {

@@ -102,7 +102,6 @@ public class PagesModel
     public int Count => Pages.Count;
     public bool Working { get; private set; }
     public string PopupTitle { get; private set; } = "Untitled";
-    /// <summary>The selected page indices, in ascending order.</summary>
     public List<int> Selection => view.SelectedIndices.Cast<int>().OrderBy(index => index).ToList();
 
     public IPageHolder GetPageHolder(int index) => Pages[index];
@@ -150,7 +149,6 @@ public class PagesModel
 
     public void Clear() => Work(Pages.Clear);
 
-    /// <summary>Writes the pages, in order and with their rotation, as one PDF.</summary>
     public void Save(string path, bool setTitle = false)
     {
         var sources = new Dictionary<byte[], PdfDocument>();
@@ -258,7 +256,6 @@ public class ThumbnailsView : ListView
         Model.Work(() => Model.Selection.OrderByDescending(index => index).ToList().ForEach(Model.Pages.RemoveAt));
     }
 
-    /// <summary>Inserts the copied pages before the first selected page, else at the end.</summary>
     public void Paste()
     {
         var at = Model.Selection.DefaultIfEmpty(Model.Count).First();

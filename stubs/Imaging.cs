@@ -40,7 +40,6 @@ public class Scanners
 
     private void Notify(ScanAction action, string image) => ScanNotification?.Invoke(this, new ScanEventArgs { Action = action, Image = image });
 
-    /// <summary>Scans one sheet from the flatbed, or all from the feeder.</summary>
     public bool Start()
     {
         if (SelectedScanner == null) return false;
@@ -67,25 +66,20 @@ public class Scanners
         return true;
     }
 
+    /// <summary>A small dialog over a copy of the selected scanner's paper source and feeder flip.</summary>
     public DialogResult ShowOptions(string title)
     {
-        using (var form = new Form { Text = title, ClientSize = new Size(260, 100), StartPosition = FormStartPosition.CenterParent })
+        var copy = new Scanner { SelectedPaperSource = SelectedScanner.SelectedPaperSource, SelectedFeederFlip = SelectedScanner.SelectedFeederFlip };
+        using var form = new Form { Text = title, StartPosition = FormStartPosition.CenterParent };
+        form.Controls.AddRange(new Control[] { new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = copy, ToolbarVisible = false, HelpVisible = false },
+            new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom }, new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom } });
+        var result = form.ShowDialog();
+        if (result == DialogResult.OK)
         {
-            var source = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(10, 10), Width = 240 };
-            var flip = new CheckBox { Text = "Flip the sheets for a second pass", Checked = SelectedScanner.SelectedFeederFlip, Location = new Point(10, 40), Width = 240 };
-            source.Items.AddRange(new object[] { PaperSource.Flatbed, PaperSource.Feeder });
-            source.SelectedItem = SelectedScanner.SelectedPaperSource;
-            form.Controls.AddRange(new Control[] { source, flip,
-                new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(90, 70) },
-                new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(175, 70) } });
-            var result = form.ShowDialog();
-            if (result == DialogResult.OK)
-            {
-                SelectedScanner.SelectedPaperSource = (PaperSource)source.SelectedItem;
-                SelectedScanner.SelectedFeederFlip = flip.Checked;
-            }
-            return result;
+            SelectedScanner.SelectedPaperSource = copy.SelectedPaperSource;
+            SelectedScanner.SelectedFeederFlip = copy.SelectedFeederFlip;
         }
+        return result;
     }
 }
 

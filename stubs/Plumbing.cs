@@ -9,7 +9,6 @@ namespace SolidFramework
 {
     public static class SolidEnvironment
     {
-        /// <summary>The path of a word processor found on PATH, empty when none.</summary>
         public static string Word => (Environment.GetEnvironmentVariable("PATH") ?? "").Split(Path.PathSeparator)
             .SelectMany(folder => new[] { "lowriter", "libreoffice", "soffice", "abiword" }.Select(name => Path.Combine(folder, name)))
             .FirstOrDefault(File.Exists) ?? "";

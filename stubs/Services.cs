@@ -45,7 +45,6 @@ public class JobProcessor
         cancelled = true;
     }
 
-    /// <summary>Stops the jobs, waits for them and removes their temporary outputs.</summary>
     public void Close()
     {
         Cancel();
@@ -85,18 +84,12 @@ public class PdfToWordJobEnvelope : IDisposable
     {
         try
         {
-            var pages = new List<string>();
-            using (var pdf = PdfDocument.Open(SourcePath))
+            using var pdf = PdfDocument.Open(SourcePath);
+            var pages = pdf.GetPages().TakeWhile(page => !cancelled()).Select(page => string.Join(" ", page.GetWords().Select(word => word.Text))).ToList();
+            if (cancelled())
             {
-                foreach (var page in pdf.GetPages())
-                {
-                    if (cancelled())
-                    {
-                        Status = JobStatus.Cancelled;
-                        return;
-                    }
-                    pages.Add(string.Join(" ", page.GetWords().Select(word => word.Text)));
-                }
+                Status = JobStatus.Cancelled;
+                return;
             }
             var watermark = File.Exists(ImageWatermarkPath) ? File.ReadAllBytes(ImageWatermarkPath) : null;
             var output = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + (OutputType == WordDocumentType.Docx ? ".docx" : ".rtf"));

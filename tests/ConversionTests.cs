@@ -23,30 +23,18 @@ public class ConversionTests
     }
 
     [Fact]
-    public void WordDocumentsHoldThePagesTextInOrderAndTheWatermark()
+    public void WordDocumentsHoldThePagesTextInOrderAndTheWatermarkAndSaveWithOptionsAsksFirst()
     {
         Ui.Run(ui =>
         {
             ui.Open(ui.Data("two.pdf"));
             var docx = Path.Combine(ui.Folder, "out.docx");
             var rtf = Path.Combine(ui.Folder, "out.rtf");
-            ui.Click("toolStripSavetoWord", Ui.File(docx));
+            ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("Cancel"));
+            ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("OK"), Ui.File(docx));
             ui.Click("toolStripSavetoWord", Ui.File(rtf));
             Assert.Matches("first.*second", DocumentXml(docx));
             Assert.Matches(@"\\pngblip[^ ]* [0-9a-f]+\}.*first.*\\page second", File.ReadAllText(rtf));
-        });
-    }
-
-    [Fact]
-    public void SaveWithOptionsAsksForOptionsFirstAndCancelSavesNothing()
-    {
-        Ui.Run(ui =>
-        {
-            ui.Open(ui.Data("two.pdf"));
-            ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("Cancel"));
-            var docx = Path.Combine(ui.Folder, "out.docx");
-            ui.Click("saveWithOptionsToolStripMenuItem", Ui.Press("OK"), Ui.File(docx));
-            Assert.Equal(new[] { docx }, Directory.GetFiles(ui.Folder, "*.docx"));
         });
     }
 

@@ -10,7 +10,6 @@ namespace SolidDocuments.Tests;
 
 public class OptionsTests
 {
-    /// <summary>Notes the dialog's panels, the default first, sets the Word document type and presses a button.</summary>
     private static Action<Form> Options(string[][] panels, int at, string button) => dialog =>
     {
         var tabs = Ui.All(dialog).OfType<TabControl>().Single();
@@ -20,7 +19,7 @@ public class OptionsTests
     };
 
     [Fact]
-    public void LaunchersOpenTheirPanelsAndOnlyOkKeepsTheChangeAcrossAStart()
+    public void LaunchersOpenTheirPanelsOnlyOkKeepsTheChangeAcrossAStartAndHelpIsShown()
     {
         Ui.Run(ui =>
         {
@@ -41,6 +40,7 @@ public class OptionsTests
                 Ui.Press("Cancel")(dialog);
             });
             Assert.StartsWith("Rich Text", filter);
+            ui.Do(Ui.All(ui.Form).OfType<Button>().Single(button => button.Text == "?").PerformClick, Ui.Press("OK"));
         });
     }
 
@@ -52,15 +52,5 @@ public class OptionsTests
         Assert.Equal("/import", OptionsStorage.GetOutputDirectory(TargetFolder.ImportFolder, "/chosen", "/import", false));
         Assert.Equal(documents, OptionsStorage.GetOutputDirectory(TargetFolder.ImportFolder, "/chosen", null, false));
         Assert.Equal(documents, OptionsStorage.GetOutputDirectory(TargetFolder.Documents, "/chosen", "/import", false));
-    }
-
-    [Fact]
-    public void TheHelpButtonShowsTheHelp()
-    {
-        Ui.Run(ui =>
-        {
-            var help = Ui.All(ui.Form).OfType<Button>().Single(button => button.Text == "?");
-            ui.Do(help.PerformClick, Ui.Press("OK"));
-        });
     }
 }

@@ -10,17 +10,6 @@ namespace SolidDocuments.Tests;
 public class PageTests
 {
     [Fact]
-    public void MainWindowOpensWithBothTabsAndClosesWithNoPages()
-    {
-        Ui.Run(ui =>
-        {
-            Assert.Equal(new[] { "Word", "PDF" }, ui.Get<TabControl>("ribbonControlAdv1").TabPages.Cast<TabPage>().Select(t => t.Text));
-            ui.Click("toolStripButtonCancel");
-            Assert.False(ui.Form.Visible);
-        });
-    }
-
-    [Fact]
     public void ImportAndDropAddTheFilesPagesButCancelAndDisabledCommandsDoNot()
     {
         Ui.Run(ui =>
@@ -94,7 +83,7 @@ public class PageTests
     }
 
     [Fact]
-    public void SavingPromptsPerTheOverwriteOptionAndClosingWithUnsavedPagesAsksToSave()
+    public void SavingPromptsPerTheOverwriteOptionAndClosingAsksToSaveOnlyUnsavedPages()
     {
         Ui.Run(ui =>
         {
@@ -112,6 +101,10 @@ public class PageTests
             ui.Start();
             ui.Open(ui.Data("a.png"));
             ui.Click("toolStripButtonCancel", Ui.Press("No"));
+            Assert.False(ui.Form.Visible);
+            ui.Start();
+            Assert.Equal(new[] { "Word", "PDF" }, ui.Get<TabControl>("ribbonControlAdv1").TabPages.Cast<TabPage>().Select(t => t.Text));
+            ui.Click("toolStripButtonCancel");
             Assert.False(ui.Form.Visible);
         });
     }

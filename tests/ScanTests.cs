@@ -53,7 +53,7 @@ public class ScanTests
     }
 
     [Fact]
-    public void ScanOptionsComeFirstFromMenusAndLaunchersAndCancelScansNothing()
+    public void ScanOptionsComeFirstFromMenusAndLaunchersCancelScansNothingAndEitherListSelects()
     {
         Ui.Run(ui =>
         {
@@ -64,11 +64,19 @@ public class ScanTests
             Assert.Equal(0, ui.View.Model.Count);
             ui.Click("scanWithOptionsToolStripMenuItem", dialog =>
             {
-                Ui.All(dialog).OfType<ComboBox>().Single().SelectedItem = PaperSource.Flatbed;
+                ((Scanner)Ui.All(dialog).OfType<PropertyGrid>().Single().SelectedObject).SelectedPaperSource = PaperSource.Flatbed;
                 Ui.Press("OK")(dialog);
             });
             Assert.Equal(PaperSource.Flatbed, scanner.SelectedPaperSource);
             Assert.Equal(1, ui.View.Model.Count);
+            var scanners = ui.Get<Scanners>("scanners");
+            foreach (var list in new[] { "ToolStripComboBoxScanners", "toolStripScannersComboBox" })
+            {
+                Assert.Equal(scanners.Items, ui.Get<ToolStripComboBox>(list).Items.Cast<Scanner>());
+                scanners.SelectedScanner = null;
+                ui.Call(list + "_SelectedIndexChanged", null, EventArgs.Empty);
+                Assert.Same(scanners.Items[0], scanners.SelectedScanner);
+            }
         });
     }
 
@@ -83,22 +91,6 @@ public class ScanTests
             Environment.SetEnvironmentVariable("SCANNER_FOLDER", ui.Folder);
             ui.Click("ToolStripSplitButtonScan", Ui.Press("OK"), Ui.Press("Cancel"));
             Assert.StartsWith("No sheet", ui.Get<Scanners>("scanners").LastError);
-        });
-    }
-
-    [Fact]
-    public void ChoosingAScannerInEitherListSelectsIt()
-    {
-        Ui.Run(ui =>
-        {
-            var scanners = ui.Get<Scanners>("scanners");
-            foreach (var list in new[] { "ToolStripComboBoxScanners", "toolStripScannersComboBox" })
-            {
-                Assert.Equal(scanners.Items, ui.Get<ToolStripComboBox>(list).Items.Cast<Scanner>());
-                scanners.SelectedScanner = null;
-                ui.Call(list + "_SelectedIndexChanged", null, EventArgs.Empty);
-                Assert.Same(scanners.Items[0], scanners.SelectedScanner);
-            }
         });
     }
 }

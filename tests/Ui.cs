@@ -15,7 +15,6 @@ using Application = System.Windows.Forms.Application;
 
 namespace SolidDocuments.Tests;
 
-/// <summary>Starts the main window as the program does, in a user folder of its own, and works it.</summary>
 public class Ui : IDisposable
 {
     public readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
@@ -58,10 +57,8 @@ public class Ui : IDisposable
 
     public static void Run(Action<Ui> test, OfficeCalledType type = OfficeCalledType.None, string officeFileName = null)
     {
-        using (var ui = new Ui(type, officeFileName))
-        {
-            test(ui);
-        }
+        using var ui = new Ui(type, officeFileName);
+        test(ui);
     }
 
     public void Start(OfficeCalledType type = OfficeCalledType.None, string officeFileName = null)

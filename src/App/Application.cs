@@ -3,7 +3,6 @@ using System.IO;
 
 namespace SolidDocuments.App;
 
-/// <summary>How the program was started: on its own, or by an office application that wants a document back.</summary>
 public enum OfficeCalledType
 {
     None,
@@ -22,10 +21,7 @@ public class Application
 
     public string ProductName => Program.Properties.Resources.AppTitle;
 
-    /// <summary>
-    /// The licence check. Nothing in this build can verify a licence, so it refuses, and every
-    /// converted document carries the watermark.
-    /// </summary>
+    /// <summary>The licence check: nothing in this build can verify a licence, so it refuses.</summary>
     public bool VerifyUser()
     {
         return false;

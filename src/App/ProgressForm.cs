@@ -43,7 +43,6 @@ public class ProgressForm : Form
         timer.Start();
     }
 
-    /// <summary>A running bar with no end, and no Cancel.</summary>
     public void SetCylonMode()
     {
         progressBar.Style = ProgressBarStyle.Marquee;

@@ -47,7 +47,6 @@ internal static class XmlStore
     }
 }
 
-/// <summary>The conversion and saving options, kept between runs.</summary>
 public class OptionsStorage
 {
     private const string Layout = nameof(OptionPanels.Layout), Recovery = nameof(OptionPanels.TextRecovery),
@@ -99,7 +98,6 @@ public class OptionsStorage
     internal OptionsStorage Clone() => (OptionsStorage)MemberwiseClone();
 }
 
-/// <summary>The program's own data, kept between runs.</summary>
 public class AppDataStorage
 {
     public enum Iconsize
