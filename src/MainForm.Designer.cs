@@ -41,7 +41,8 @@ namespace SolidDocuments.Program
 
         private static Button Surrogate(EventHandler click)
         {
-            var button = new Button { Size = Size.Empty };
+            // Empty, so that it is not seen, yet still able to PerformClick.
+        var button = new Button { Size = Size.Empty };
             button.Click += click;
             return button;
         }
@@ -74,7 +75,6 @@ namespace SolidDocuments.Program
             ToolStripScan = Group("Scan", 200, ToolStripScan_LauncherClick, toolStripSplitButtonStartScan, toolStripScannersComboBox);
             ToolStripConvert = Group("Convert", 110, ToolStripConvert_LauncherClick,
                 ToolStripButtonSelectAll = new ToolStripButton("Select all", null, ToolStripButtonSelectAll_Click));
-            // The rotate group moves to the selected tab, as it serves both workspaces.
             toolStripRotate = Group("Rotate", 100, null,
                 ToolStripButtonRotateLeft = new ToolStripButton("Rotate left", null, ToolStripButtonRotateLeft_Click),
                 ToolStripButtonRotateRight = new ToolStripButton("Rotate right", null, ToolStripButtonRotateRight_Click));
@@ -100,7 +100,6 @@ namespace SolidDocuments.Program
             dockControl = new Panel { Dock = DockStyle.Fill };
             dockControl.Controls.AddRange(new Control[] { startupControl, thumbnailsView, pdfViewer1 });
 
-            // The surrogate buttons are empty, so that they are not seen, yet still able to PerformClick.
             ClientSize = new Size(900, 600);
             Controls.AddRange(new Control[] { dockControl, ribbonControlAdv1,
                 surrogateHelpButton = Surrogate(surrogateHelpButton_Click),

@@ -1,14 +1,31 @@
-// Stand-in for the option and output types of the SolidFramework PDF-to-Word engine.
-namespace SolidFramework.Converters.Plumbing;
+// Stand-in for the SolidFramework types that the program names: the page interface, the job status,
+// and the option and output types of the PDF-to-Word engine.
+namespace SolidFramework.Model.Pdf.Pages
+{
+    public interface IPageHolder
+    {
+        int ViewRotate { get; set; }
 
-public enum WordDocumentType { Docx, Rtf }
+        void GenerateThumbnail();
+    }
+}
 
-public enum MarkupAnnotConversionType { None, Word }
+namespace SolidFramework.Services.Plumbing
+{
+    public enum JobStatus { Pending, Okay, Cancelled, Failed }
+}
 
-public enum ReconstructionMode { Flowing, Continuous, Exact }
+namespace SolidFramework.Converters.Plumbing
+{
+    public enum WordDocumentType { Docx, Rtf }
 
-public enum HeaderAndFooterMode { Detect, Remove, Ignore }
+    public enum MarkupAnnotConversionType { None, Word }
 
-public enum TextRecovery { Automatic, Always, Never }
+    public enum ReconstructionMode { Flowing, Continuous, Exact }
 
-public enum TextRecoveryEngine { Default, Alternative }
+    public enum HeaderAndFooterMode { Detect, Remove, Ignore }
+
+    public enum TextRecovery { Automatic, Always, Never }
+
+    public enum TextRecoveryEngine { Default, Alternative }
+}

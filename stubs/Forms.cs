@@ -1,6 +1,5 @@
-// Stand-in for the SolidFramework forms library: its message box and save dialog, the thumbnails
-// view and the PDF viewer with their page model. PDFsharp imports and writes the pages; a PDF
-// page's thumbnail, which would need a renderer, is a blank page.
+// Stand-in for the SolidFramework forms library: message box, save dialog, thumbnails view and PDF
+// viewer with their page model. PDFsharp does the PDF work; a PDF page's thumbnail is a blank page.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -50,7 +49,7 @@ public class ClipboardEventArgs : EventArgs
     public int Count;
 }
 
-/// <summary>A page of a PDF, or an image (PdfPage -1) on a page of its own size, in points.</summary>
+// A page of a PDF, or an image (PdfPage -1), sized in points.
 public class PageHolder : IPageHolder
 {
     internal readonly PagesModel Model;
@@ -92,10 +91,7 @@ public class PagesModel
     private readonly ThumbnailsView view;
     internal readonly List<PageHolder> Pages = new List<PageHolder>();
 
-    internal PagesModel(ThumbnailsView view)
-    {
-        this.view = view;
-    }
+    internal PagesModel(ThumbnailsView view) => this.view = view;
 
     public event EventHandler<ModelChangedEventArgs> Changed;
 
@@ -140,7 +136,7 @@ public class PagesModel
                 var image = Image.FromStream(new MemoryStream(source));
                 var png = new MemoryStream();
                 image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
-                // Points per pixel; an image that names no resolution is taken at 96 dots per inch.
+                // Points per pixel; 96 dots per inch where the image names none.
                 var point = image.HorizontalResolution > 0 ? 72 / image.HorizontalResolution : 0.75;
                 Pages.Insert(index, new PageHolder(this, png.ToArray(), -1, image.Width * point, image.Height * point));
             }
@@ -183,10 +179,7 @@ public class ThumbnailsView : ListView
     public ThumbnailsView()
     {
         Model = new PagesModel(this);
-        Model.Changed += (s, e) =>
-        {
-            if (e.Event != ModelChangedEvent.EnableDraw && !Model.Working) ShowPages();
-        };
+        Model.Changed += (s, e) => { if (e.Event != ModelChangedEvent.EnableDraw && !Model.Working) ShowPages(); };
         LargeImageList = new ImageList { ImageSize = new Size(150, 150), ColorDepth = ColorDepth.Depth24Bit };
         HideSelection = false;
         ContextMenuStrip = new ContextMenuStrip();
@@ -265,10 +258,7 @@ public class ThumbnailsView : ListView
 
 public class PdfViewer : UserControl
 {
-    public PdfViewer()
-    {
-        Controls.Add(Thumbnails);
-    }
+    public PdfViewer() => Controls.Add(Thumbnails);
 
     public ThumbnailsView Thumbnails { get; } = new ThumbnailsView { Dock = DockStyle.Fill };
     public PagesModel Model => Thumbnails.Model;

@@ -1,6 +1,5 @@
-// Stand-in for the SolidFramework imaging and scanner library. The scanner is a device: this stand-in
-// offers one scanner whose sheets are the image files of the folder named by the environment
-// variable SCANNER_FOLDER, fed in name order on a background thread as a driver does.
+// Stand-in for the SolidFramework imaging and scanner library. The scanner, a device, feeds the image
+// files of the folder named by SCANNER_FOLDER, in name order, on a background thread.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -87,10 +86,7 @@ public class Image : IDisposable
 {
     private readonly Bitmap bitmap;
 
-    private Image(string path)
-    {
-        bitmap = new Bitmap(path);
-    }
+    private Image(string path) => bitmap = new Bitmap(path);
 
     public static Image Create(string path) => new Image(path);
 

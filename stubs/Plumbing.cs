@@ -1,5 +1,4 @@
-// Stand-in for the SolidFramework plumbing: file copy, logging, and the look-up of an installed
-// word processor.
+// Stand-in for the SolidFramework plumbing: file copy, logging, the installed word processor.
 using System;
 using System.Diagnostics;
 using System.IO;

@@ -1,7 +1,5 @@
-// Stand-in for the SolidFramework PDF-to-Word conversion engine. It runs each submitted job on a
-// worker thread and writes the text of each page of the source PDF, page after page, as DOCX or RTF,
-// with the watermark image at its top when that file exists. Layout, OCR and the other options are
-// carried, not honoured.
+// Stand-in for the SolidFramework PDF-to-Word engine: on a worker thread, each job writes the text of
+// each page of its PDF as DOCX or RTF, under the watermark image; the other options are carried only.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,5 @@
-// Stand-in for the Syncfusion ribbon library, which no registry serves here: a form with a help
-// button, a ribbon of tabs, and tool strip groups whose launcher button raises LauncherClick.
+// Stand-in for the Syncfusion ribbon library: a form with a help button, a ribbon of tabs, and
+// groups whose launcher button raises LauncherClick.
 using System;
 using System.ComponentModel;
 using System.Drawing;

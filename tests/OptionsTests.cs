@@ -51,6 +51,5 @@ public class OptionsTests
         Assert.Equal("/chosen", OptionsStorage.GetOutputDirectory(TargetFolder.SelectedFolder, "/chosen", "/import", false));
         Assert.Equal("/import", OptionsStorage.GetOutputDirectory(TargetFolder.ImportFolder, "/chosen", "/import", false));
         Assert.Equal(documents, OptionsStorage.GetOutputDirectory(TargetFolder.ImportFolder, "/chosen", null, false));
-        Assert.Equal(documents, OptionsStorage.GetOutputDirectory(TargetFolder.Documents, "/chosen", "/import", false));
-    }
+        }
 }

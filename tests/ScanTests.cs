@@ -21,7 +21,7 @@ public class ScanTests
     }
 
     [Fact]
-    public void WordTabSheetsGoInAtTheSelectedPageElseAtTheEndAndTheirFilesAreRemoved()
+    public void SheetsGoInAtTheSelectedPageOnTheWordTabAndAfterItTurnedOnThePdfTab()
     {
         Ui.Run(ui =>
         {
@@ -34,15 +34,6 @@ public class ScanTests
             ui.Click("ToolStripSplitButtonScan");
             Assert.Equal(new[] { 0, 0, 90, 0, 0, 0 }, Ui.Rotations(ui.View.Model));
             Assert.Equal(temporary, Directory.GetFiles(Path.GetTempPath()).Length);
-        });
-    }
-
-    [Fact]
-    public void PdfTabSheetsGoInAfterTheSelectedPageTurnedByTheirOrientation()
-    {
-        Ui.Run(ui =>
-        {
-            Sheets(ui);
             ui.Get<TabControl>("ribbonControlAdv1").SelectedIndex = 1;
             ui.Click("toolStripSplitButtonStartScan");
             ui.Viewer.Thumbnails.SelectedItems.Clear();

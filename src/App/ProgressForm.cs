@@ -19,7 +19,6 @@ public class ProgressForm : Form
         Text = Program.Properties.Resources.AppTitle;
         FormBorderStyle = FormBorderStyle.FixedDialog;
         ControlBox = false;
-        ShowInTaskbar = false;
         StartPosition = FormStartPosition.Manual;
         ClientSize = new Size(320, 80);
         Controls.Add(progressBar);

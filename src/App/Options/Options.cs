@@ -9,41 +9,25 @@ using SolidFramework.Converters.Plumbing;
 
 namespace SolidDocuments.App.Options;
 
-/// <summary>The panels of the options dialog; each is a category of OptionsStorage.</summary>
+// Each panel of the options dialog is a category of OptionsStorage.
 [Flags]
-public enum OptionPanels
-{
-    None = 0,
-    Layout = 1,
-    TextRecovery = 2,
-    Saving = 4,
-    Scanning = 8
-}
+public enum OptionPanels { None = 0, Layout = 1, TextRecovery = 2, Saving = 4, Scanning = 8 }
 
-public enum TargetFolder
-{
-    ImportFolder,
-    Documents,
-    SelectedFolder
-}
+public enum TargetFolder { ImportFolder, Documents, SelectedFolder }
 
 internal static class XmlStore
 {
     public static T Load<T>(string path) where T : new()
     {
         if (!File.Exists(path)) return new T();
-        using (var stream = File.OpenRead(path))
-        {
-            return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
-        }
+        using var stream = File.OpenRead(path);
+        return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
     }
 
     public static void Save(object value, string path)
     {
-        using (var stream = File.Create(path))
-        {
-            new XmlSerializer(value.GetType()).Serialize(stream, value);
-        }
+        using var stream = File.Create(path);
+        new XmlSerializer(value.GetType()).Serialize(stream, value);
     }
 }
 
@@ -100,12 +84,7 @@ public class OptionsStorage
 
 public class AppDataStorage
 {
-    public enum Iconsize
-    {
-        Large = 256,
-        Medium = 150,
-        Small = 100
-    }
+    public enum Iconsize { Large = 256, Medium = 150, Small = 100 }
 
     private static string path;
 
@@ -140,8 +119,9 @@ public class OptionsForm : Form
     {
         Text = Program.Properties.Resources.AppTitle;
         ClientSize = new Size(420, 360);
+        FormBorderStyle = FormBorderStyle.FixedDialog;
         StartPosition = FormStartPosition.CenterParent;
-        var tabs = new TabControl { Location = new Point(8, 8), Size = new Size(404, 310), Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right };
+        var tabs = new TabControl { Location = new Point(8, 8), Size = new Size(404, 310) };
         foreach (var panel in Enum.GetValues(typeof(OptionPanels)).Cast<OptionPanels>().Where(panel => panel != OptionPanels.None && (defaultPanel | visiblePanels).HasFlag(panel)))
         {
             var page = new TabPage(panel.ToString()) { Name = panel.ToString() };
@@ -155,8 +135,8 @@ public class OptionsForm : Form
             tabs.TabPages.Add(page);
         }
         tabs.SelectedTab = tabs.TabPages[defaultPanel.ToString()];
-        var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(256, 326), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
-        var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(337, 326), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
+        var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(256, 326) };
+        var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(337, 326) };
         Controls.AddRange(new Control[] { tabs, ok, cancel });
         AcceptButton = ok;
         CancelButton = cancel;
