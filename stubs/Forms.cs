@@ -73,13 +73,15 @@ public class PageHolder : IPageHolder
 
     public void GenerateThumbnail()
     {
-        var scale = 256 / Math.Max(Width, Height);
-        Thumbnail = new Bitmap((int)(Width * scale), (int)(Height * scale));
+        // The page, scaled, centred in a square.
+        int width = (int)(255 * Width / Math.Max(Width, Height)), height = (int)(255 * Height / Math.Max(Width, Height));
+        var page = new Rectangle((255 - width) / 2, (255 - height) / 2, width, height);
+        Thumbnail = new Bitmap(256, 256);
         using (var graphics = Graphics.FromImage(Thumbnail))
         {
-            graphics.Clear(Color.White);
-            if (PdfPage < 0) graphics.DrawImage(Image.FromStream(new MemoryStream(Source)), 0, 0, Thumbnail.Width, Thumbnail.Height);
-            graphics.DrawRectangle(Pens.Gray, 0, 0, Thumbnail.Width - 1, Thumbnail.Height - 1);
+            graphics.FillRectangle(Brushes.White, page);
+            if (PdfPage < 0) graphics.DrawImage(Image.FromStream(new MemoryStream(Source)), page);
+            graphics.DrawRectangle(Pens.Gray, page);
         }
         Thumbnail.RotateFlip((RotateFlipType)(ViewRotate / 90));
         Model.Raise(ModelChangedEvent.Thumbnail);

@@ -17,7 +17,7 @@ public enum ScanAction { Import, End }
 public class ScanEventArgs : EventArgs
 {
     public ScanAction Action;
-    /// <summary>The sheet's file on Import; on End, empty, or the error when the scan failed.</summary>
+    // The sheet's file on Import; on End, empty, or the error.
     public string Image;
 }
 
@@ -65,7 +65,7 @@ public class Scanners
         return true;
     }
 
-    /// <summary>A small dialog over a copy of the selected scanner's paper source and feeder flip.</summary>
+    // A dialog over a copy of the selected scanner's settings.
     public DialogResult ShowOptions(string title)
     {
         var copy = new Scanner { SelectedPaperSource = SelectedScanner.SelectedPaperSource, SelectedFeederFlip = SelectedScanner.SelectedFeederFlip };

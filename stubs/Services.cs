@@ -11,6 +11,7 @@ using System.Threading;
 using SolidFramework.Converters.Plumbing;
 using SolidFramework.Services.Plumbing;
 using UglyToad.PdfPig;
+using UglyToad.PdfPig.DocumentLayoutAnalysis.TextExtractor;
 
 namespace SolidFramework.Services;
 
@@ -83,7 +84,7 @@ public class PdfToWordJobEnvelope : IDisposable
         try
         {
             using var pdf = PdfDocument.Open(SourcePath);
-            var pages = pdf.GetPages().TakeWhile(page => !cancelled()).Select(page => string.Join(" ", page.GetWords().Select(word => word.Text))).ToList();
+            var pages = pdf.GetPages().TakeWhile(page => !cancelled()).Select(page => ContentOrderTextExtractor.GetText(page)).ToList();
             if (cancelled())
             {
                 Status = JobStatus.Cancelled;
@@ -112,7 +113,7 @@ public class PdfToWordJobEnvelope : IDisposable
         }
     }
 
-    /// <summary>The image's size in points, taken at 96 dots per inch.</summary>
+    // In points, at 96 dots per inch.
     private static Size PointSize(byte[] image)
     {
         var size = Image.FromStream(new MemoryStream(image)).Size;

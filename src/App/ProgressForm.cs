@@ -5,7 +5,7 @@ using SolidFramework.Services;
 
 namespace SolidDocuments.App;
 
-/// <summary>Shows the progress of conversion jobs, or a running bar while a scan goes on.</summary>
+// The progress of conversion jobs, or a running bar while a scan goes on.
 public class ProgressForm : Form
 {
     private readonly ProgressBar progressBar = new ProgressBar { Location = new Point(12, 12), Size = new Size(296, 23) };

@@ -110,7 +110,7 @@ public class AppDataStorage
     }
 }
 
-/// <summary>The options dialog: a tab a panel, each editing its category of a copy of the options.</summary>
+// A tab a panel, each editing its category of a copy of the options.
 public class OptionsForm : Form
 {
     private readonly OptionsStorage options = OptionsStorage.Current.Clone();
