@@ -96,7 +96,7 @@ namespace SolidDocuments.Program
             pdfViewer1 = new PdfViewer { Dock = DockStyle.Fill, Visible = false };
             pdfViewer1.Thumbnails.SelectedIndexChanged += thumbnailsView_SelectedIndexChanged;
             pdfViewer1.Thumbnails.ContextMenuItemClicked += thumbnailsView_ContextMenuItemClicked;
-            startupControl = new Label { Dock = DockStyle.Fill, BackColor = SystemColors.Window, TextAlign = ContentAlignment.MiddleCenter, Text = "Scan pages, or import PDF and image files, or drop them here." };
+            startupControl = new Label { Dock = DockStyle.Fill, BackColor = SystemColors.Window, TextAlign = ContentAlignment.MiddleCenter, Text = "Scan, import or drop pages here." };
             dockControl = new Panel { Dock = DockStyle.Fill };
             dockControl.Controls.AddRange(new Control[] { startupControl, thumbnailsView, pdfViewer1 });
 

@@ -18,10 +18,10 @@ namespace SolidFramework.Services;
 public class JobProcessor
 {
     private readonly List<PdfToWordJobEnvelope> jobs = new List<PdfToWordJobEnvelope>();
-    private SemaphoreSlim workers;
     private volatile bool cancelled;
 
-    public int WorkerCount { get; set; } = Environment.ProcessorCount;
+    // Carried: each job runs on a thread of its own.
+    public int WorkerCount { get; set; }
 
     public int JobCount => jobs.Count;
 
@@ -29,14 +29,8 @@ public class JobProcessor
 
     public void SubmitJob(PdfToWordJobEnvelope job)
     {
-        workers = workers ?? new SemaphoreSlim(WorkerCount);
         jobs.Add(job);
-        new Thread(() =>
-        {
-            workers.Wait();
-            try { job.Run(() => cancelled); }
-            finally { workers.Release(); }
-        }) { IsBackground = true }.Start();
+        new Thread(() => job.Run(() => cancelled)) { IsBackground = true }.Start();
     }
 
     public void Cancel()

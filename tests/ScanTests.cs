@@ -9,7 +9,7 @@ namespace SolidDocuments.Tests;
 
 public class ScanTests
 {
-    // Two sheets, the second turned by its EXIF orientation, fed all at once.
+    // Two sheets, the second turned by its EXIF orientation.
     private static Scanner Sheets(Ui ui)
     {
         Environment.SetEnvironmentVariable("SCANNER_FOLDER", Directory.CreateDirectory(Path.Combine(ui.Folder, "sheets")).FullName);

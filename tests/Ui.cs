@@ -30,8 +30,7 @@ public class Ui : IDisposable
     {
         Application.ThreadException += (s, e) => failure = failure ?? e.Exception;
         Start(type, officeFileName);
-        // A dialog is answered once seen on two ticks, when it has settled, and after the tick, as an
-        // answer may open a dialog of its own. A dialog that no step answers is closed, and fails the test.
+        // A dialog is answered once settled (seen twice), after the tick; one that no step answers fails.
         timer.Tick += (s, e) =>
         {
             var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));

@@ -57,7 +57,7 @@ public class ProgressForm : Form
 
     private void ShowJobs()
     {
-        progressBar.Value = processor.JobCount == 0 ? 0 : 100 * processor.FinishedCount / processor.JobCount;
+        progressBar.Value = 100 * processor.FinishedCount / processor.JobCount;
         if (processor.FinishedCount == processor.JobCount)
         {
             timer.Stop();

@@ -125,13 +125,7 @@ public class OptionsForm : Form
         foreach (var panel in Enum.GetValues(typeof(OptionPanels)).Cast<OptionPanels>().Where(panel => panel != OptionPanels.None && (defaultPanel | visiblePanels).HasFlag(panel)))
         {
             var page = new TabPage(panel.ToString()) { Name = panel.ToString() };
-            page.Controls.Add(new PropertyGrid
-            {
-                Dock = DockStyle.Fill,
-                ToolbarVisible = false,
-                BrowsableAttributes = new AttributeCollection(new CategoryAttribute(panel.ToString())),
-                SelectedObject = options
-            });
+            page.Controls.Add(new PropertyGrid { Dock = DockStyle.Fill, ToolbarVisible = false, SelectedObject = new PanelView(options, panel.ToString()) });
             tabs.TabPages.Add(page);
         }
         tabs.SelectedTab = tabs.TabPages[defaultPanel.ToString()];
@@ -140,6 +134,23 @@ public class OptionsForm : Form
         Controls.AddRange(new Control[] { tabs, ok, cancel });
         AcceptButton = ok;
         CancelButton = cancel;
+    }
+
+    // One panel's category of the options: Mono's grid ignores BrowsableAttributes.
+    private class PanelView : CustomTypeDescriptor
+    {
+        private readonly object options;
+        private readonly string panel;
+
+        public PanelView(object options, string panel) : base(TypeDescriptor.GetProvider(options).GetTypeDescriptor(options))
+        {
+            this.options = options;
+            this.panel = panel;
+        }
+
+        public override PropertyDescriptorCollection GetProperties(Attribute[] attributes) => TypeDescriptor.GetProperties(options, new Attribute[] { new CategoryAttribute(panel) });
+
+        public override PropertyDescriptorCollection GetProperties() => GetProperties(null);
     }
 
     protected override void OnFormClosed(FormClosedEventArgs e)
