@@ -26,7 +26,7 @@ public class RibbonForm : Form
     {
         // Close() closes a disabled form, as on Windows: Mono drops WM_CLOSE for a disabled form.
         var disabled = m.Msg == 0x0010 && !Enabled;
-        Enabled |= disabled;
+        if (disabled) Enabled = true;
         base.WndProc(ref m);
         if (disabled && !IsDisposed) Enabled = false;
     }
