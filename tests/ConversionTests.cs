@@ -4,7 +4,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
 using PdfSharp.Pdf;
-using PdfSharp.Pdf.IO;
+using PdfSharp.Drawing;
 using SolidDocuments.App;
 using SolidDocuments.App.Options;
 using Xunit;
@@ -56,9 +56,13 @@ public class ConversionTests
     {
         Ui.Run(ui =>
         {
-            var two = PdfReader.Open(ui.Data("two.pdf"), PdfDocumentOpenMode.Import);
+            var two = XPdfForm.FromFile(ui.Data("two.pdf"));
             var pdf = new PdfDocument();
-            Enumerable.Range(0, 600).ToList().ForEach(i => pdf.AddPage(two.Pages[i % 2]));
+            for (var page = 0; page < 200; page++)
+            {
+                using var graphics = XGraphics.FromPdfPage(pdf.AddPage());
+                Enumerable.Range(0, 500).ToList().ForEach(i => graphics.DrawImage(two, 0, 0));
+            }
             pdf.Save(Path.Combine(ui.Folder, "long.pdf"));
             ui.Open(Path.Combine(ui.Folder, "long.pdf"));
             var target = ui.Data("a.png", "old.docx");
