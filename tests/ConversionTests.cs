@@ -61,7 +61,7 @@ public class ConversionTests
             for (var page = 0; page < 200; page++)
             {
                 using var graphics = XGraphics.FromPdfPage(pdf.AddPage());
-                Enumerable.Range(0, 500).ToList().ForEach(i => graphics.DrawImage(two, 0, 0));
+                for (var copy = 0; copy < 500; copy++) graphics.DrawImage(two, 0, 0);
             }
             pdf.Save(Path.Combine(ui.Folder, "long.pdf"));
             ui.Open(Path.Combine(ui.Folder, "long.pdf"));
